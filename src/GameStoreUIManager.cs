@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Store popup with no behaviour beyond PopUpWindow.
+/// </summary>
+public class GameStoreUIManager : PopUpWindow {
+
+}
