@@ -291,7 +291,7 @@ public class CarGameManager : MonoBehaviour
 
     public void PauseGame(bool pause)
     {
-        gameUIManager.ShowGameUI(pause ? GameUIState.Paused : GameUIState.InGame);
+        gameUIManager.ShowGameUI(pause ? GameUIState.Pause : GameUIState.InGame);
 
         if (audioManager)
             audioManager.PauseSoundEffect(pause);

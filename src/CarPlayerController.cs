@@ -307,7 +307,7 @@ public class CarPlayerController : MonoBehaviour
                 GetCrossroads(platformObject);
                 GetCurrentRoadType(platformObject);
             }
-            else if (GameData.Instance().gameModeController.CarGameModeType == GameModeType.WuxianModel)
+            else if (GameData.Instance().gameModeController.CarGameModeType == GameModeType.EndlessMode)
             {
                 GetCurrentRoadType(platformObject);
             }

@@ -1,5 +1,4 @@
 using UnityEngine;
-public enum PlayerControlDirection { LEFT, RIGHT };
 /// <summary>
 /// Shared by all controls. maxScale must differ from minScale, because the pedals divide by their
 /// difference.

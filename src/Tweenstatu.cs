@@ -1,0 +1,9 @@
+/// <summary>
+/// What to do with the revive countdown tween.
+/// </summary>
+public enum Tweenstatu
+{
+    Pause,
+    Play,
+    Kill
+}
