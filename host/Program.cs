@@ -13,7 +13,7 @@ public static class Program
     public static void Main(string[] args)
     {
         Console.OutputEncoding = Encoding.UTF8;
-        string data = args.Length > 0 ? args[0] : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".drive-game");
+        string data = args.Length > 0 ? args[0] : System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".drive-game");
         Start(data);
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -98,18 +98,8 @@ public static class Program
             {
                 continue;
             }
-            Toggle toggle = go.GetComponent<Toggle>();
-            Button button = go.GetComponent<Button>();
             IPointerClickHandler[] handlers = go.GetComponents<MonoBehaviour>().OfType<IPointerClickHandler>().ToArray();
-            if (toggle != null && toggle.interactable)
-            {
-                toggle.isOn = !toggle.isOn;
-            }
-            else if (button != null && button.interactable)
-            {
-                button.onClick.Invoke();
-            }
-            else if (handlers.Length == 0)
+            if (handlers.Length == 0)
             {
                 continue;
             }
@@ -164,10 +154,17 @@ public static class Program
             }
             foreach (AudioSource audio in go.GetComponents<AudioSource>())
             {
-                if (audio.isPlaying && audio.clip != null)
+                foreach (string clip in audio.NowPlaying())
                 {
-                    s.AppendLine("  " + Path(go) + ": plays " + audio.clip.name + (audio.mute ? " (muted)" : ""));
+                    s.AppendLine("  " + Path(go) + ": plays " + clip + (audio.mute ? " (muted)" : ""));
                 }
+            }
+        }
+        if (GUI.shownFrame == Time.frameCount)
+        {
+            foreach (string shown in GUI.shown)
+            {
+                s.AppendLine("  GUI " + shown);
             }
         }
         return s.ToString();

@@ -16,6 +16,9 @@ namespace InfiniteRunner.InfiniteObjects
         protected Vector3 overrideSize;
         protected Vector3 CarDirection;
         protected Vector3 moveVector;
+        // Start poses of the cars of a group, for subclasses that hold several.
+        protected Vector3[] aiCarsLocalPosition;
+        protected Quaternion[] aiCarLocalRoation;
 
         int playerLayer;
 

@@ -5,7 +5,13 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public float length { get; set; }
+        public float length { get; private set; }
+
+        // Only the name and the length in seconds are kept; there are no samples.
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+        {
+            return new AudioClip { name = name, length = (float)lengthSamples / frequency };
+        }
     }
 
     public class AudioSource : Behaviour

@@ -45,9 +45,13 @@ namespace UnityEngine
             {
                 return false;
             }
-            Vector3 screen = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 0);
-            Vector3 p = matrix.inverse.MultiplyPoint3x4(screen);
-            return p.x >= position.x && p.x < position.x + position.width && p.y >= position.y && p.y < position.y + position.height;
+            // Undo the matrix in the screen plane: screen = M * gui.
+            Matrix4x4 m = matrix;
+            float dx = Input.mousePosition.x - m.m03;
+            float dy = Screen.height - Input.mousePosition.y - m.m13;
+            float det = m.m00 * m.m11 - m.m01 * m.m10;
+            Vector2 p = new Vector2((m.m11 * dx - m.m01 * dy) / det, (m.m00 * dy - m.m10 * dx) / det);
+            return position.Contains(p);
         }
     }
 

@@ -16,7 +16,6 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -38,21 +37,14 @@ namespace UnityEngine
     {
         static readonly List<Touch> touchList = new List<Touch>();
         static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
         static readonly bool[] mouseHeld = new bool[3];
         static readonly bool[] mouseDown = new bool[3];
-        static readonly bool[] mouseUp = new bool[3];
 
         public static Vector3 mousePosition { get; set; }
 
         public static int touchCount
         {
             get { return touchList.Count; }
-        }
-
-        public static Touch[] touches
-        {
-            get { return touchList.ToArray(); }
         }
 
         public static Touch GetTouch(int index)
@@ -65,28 +57,12 @@ namespace UnityEngine
             return keysDown.Contains(key);
         }
 
-        public static bool GetKey(KeyCode key)
-        {
-            return keysHeld.Contains(key);
-        }
-
-        public static bool GetMouseButton(int button)
-        {
-            return mouseHeld[button];
-        }
-
         public static bool GetMouseButtonDown(int button)
         {
             return mouseDown[button];
         }
 
-        public static bool GetMouseButtonUp(int button)
-        {
-            return mouseUp[button];
-        }
-
-        // Host side. A new finger starts with its given phase; a known one gets the new position,
-        // its delta and phase.
+        // Host side: adds the finger or gives it its new position and phase.
         public static void SetTouch(int fingerId, Vector2 position, TouchPhase phase)
         {
             for (int i = 0; i < touchList.Count; i++)
@@ -94,7 +70,6 @@ namespace UnityEngine
                 if (touchList[i].fingerId == fingerId)
                 {
                     Touch t = touchList[i];
-                    t.deltaPosition = position - t.position;
                     t.position = position;
                     t.phase = phase;
                     touchList[i] = t;
@@ -109,11 +84,10 @@ namespace UnityEngine
             touchList.Clear();
         }
 
-        // Held for one frame: GetKeyDown and GetKey are true until EndFrame.
+        // GetKeyDown is true until EndFrame.
         public static void PressKey(KeyCode key)
         {
             keysDown.Add(key);
-            keysHeld.Add(key);
         }
 
         public static void SetMouseButton(int button, bool down)
@@ -121,10 +95,6 @@ namespace UnityEngine
             if (down && !mouseHeld[button])
             {
                 mouseDown[button] = true;
-            }
-            if (!down && mouseHeld[button])
-            {
-                mouseUp[button] = true;
             }
             mouseHeld[button] = down;
         }
@@ -140,16 +110,14 @@ namespace UnityEngine
                     touchList.RemoveAt(i);
                     continue;
                 }
+                // A finger not moved again by the host rests.
                 t.phase = TouchPhase.Stationary;
-                t.deltaPosition = Vector2.zero;
                 touchList[i] = t;
             }
             keysDown.Clear();
-            keysHeld.Clear();
             for (int b = 0; b < 3; b++)
             {
                 mouseDown[b] = false;
-                mouseUp[b] = false;
             }
         }
     }

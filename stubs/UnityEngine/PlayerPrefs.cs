@@ -22,12 +22,6 @@ namespace UnityEngine
             return v is int ? (int)v : defaultValue;
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            object v = Lookup(key);
-            return v is float ? (float)v : defaultValue;
-        }
-
         public static string GetString(string key, string defaultValue = "")
         {
             object v = Lookup(key);
@@ -39,33 +33,9 @@ namespace UnityEngine
             Store(key, value);
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Store(key, value);
-        }
-
         public static void SetString(string key, string value)
         {
             Store(key, value ?? "");
-        }
-
-        public static bool HasKey(string key)
-        {
-            return Lookup(key) != null;
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Load();
-            values.Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Load();
-            values.Clear();
-            Save();
         }
 
         // Every Set already writes the file.

@@ -24,6 +24,11 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
+        // Blank art: the sprite keeps no pixels, only its name.
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return new Sprite();
+        }
     }
 
     public class Material : Object
@@ -33,7 +38,6 @@ namespace UnityEngine
 
         public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
-        public Texture mainTexture { get; set; }
 
         public Material(Shader shader)
         {
@@ -45,7 +49,6 @@ namespace UnityEngine
             name = source.name;
             shader = source.shader;
             color = source.color;
-            mainTexture = source.mainTexture;
             offsets = new Dictionary<string, Vector2>(source.offsets);
             scales = new Dictionary<string, Vector2>(source.scales);
         }
@@ -129,17 +132,14 @@ namespace UnityEngine
                     return new Bounds(transform.position, Vector3.zero);
                 }
                 Bounds local = filter.mesh.bounds;
-                Vector3 half = local.size * 0.5f;
-                Vector3 min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
-                Vector3 max = new Vector3(float.MinValue, float.MinValue, float.MinValue);
+                Vector3 e = local.extents;
+                Bounds world = new Bounds(transform.TransformPoint(local.center), Vector3.zero);
                 for (int i = 0; i < 8; i++)
                 {
-                    Vector3 corner = local.center + new Vector3((i & 1) == 0 ? -half.x : half.x, (i & 2) == 0 ? -half.y : half.y, (i & 4) == 0 ? -half.z : half.z);
-                    Vector3 p = transform.TransformPoint(corner);
-                    min = new Vector3(Mathf.Min(min.x, p.x), Mathf.Min(min.y, p.y), Mathf.Min(min.z, p.z));
-                    max = new Vector3(Mathf.Max(max.x, p.x), Mathf.Max(max.y, p.y), Mathf.Max(max.z, p.z));
+                    Vector3 corner = new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z);
+                    world.Encapsulate(transform.TransformPoint(local.center + corner));
                 }
-                return new Bounds((min + max) * 0.5f, max - min);
+                return world;
             }
         }
     }
@@ -194,7 +194,16 @@ namespace UnityEngine
         // Perspective from fieldOfView, the screen aspect and the clip planes until one is set.
         public Matrix4x4 projectionMatrix
         {
-            get { return customProjection ? projection : Matrix4x4.Perspective(fieldOfView, (float)Screen.width / Screen.height, nearClipPlane, farClipPlane); }
+            get
+            {
+                if (customProjection)
+                {
+                    return projection;
+                }
+                float f = 1f / (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+                float n = nearClipPlane, r = farClipPlane;
+                return new Matrix4x4 { m00 = f * Screen.height / Screen.width, m11 = f, m22 = -(r + n) / (r - n), m23 = -2f * r * n / (r - n), m32 = -1f };
+            }
             set
             {
                 projection = value;

@@ -1,4 +1,5 @@
 // Stand-in for UnityEngine.UI, UnityEngine.Events and UnityEngine.EventSystems: UI components that hold state and raise their events.
+using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -9,6 +10,7 @@ namespace UnityEngine.Events
 
     public delegate void UnityAction<T0>(T0 arg0);
 
+    [Serializable]
     public class UnityEvent
     {
         // Persistent listeners stand for calls wired in the scene; RemoveAllListeners keeps them.
@@ -47,6 +49,7 @@ namespace UnityEngine.Events
         }
     }
 
+    [Serializable]
     public class UnityEvent<T0>
     {
         readonly List<UnityAction<T0>> persistent = new List<UnityAction<T0>>();
@@ -86,9 +89,15 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.EventSystems
 {
+    public class EventSystem : MonoBehaviour
+    {
+    }
+
     public class PointerEventData
     {
-        public Vector2 position;
+        public PointerEventData(EventSystem eventSystem)
+        {
+        }
     }
 
     public interface IPointerClickHandler
