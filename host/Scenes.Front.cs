@@ -24,7 +24,7 @@ public static partial class Scenes
         bar.fillImage = Build.Image("Fill", bar.gameObject, "loadbar_fill");
         bar.fillImage.fillAmount = 0;
         loading.loadingSlider.onValueChanged.AddPersistentListener(bar.SetFillValue);
-        loading.pointerRoot = Rect("PointerRoot", canvas);
+        loading.pointerRoot = RectObject("PointerRoot", canvas);
         Build.Image("Pointer", loading.pointerRoot.gameObject, "loading_pointer");
     }
 
@@ -56,55 +56,17 @@ public static partial class Scenes
         MainPlaneUIManager plane = Build.Add<MainPlaneUIManager>("MainPlane", canvas);
         plane.mainsceneUIState = MainSceneUIState.Home;
 
-        // Popups and windows, closed until asked for.
-        ToolTipBoxUIManager toolTips = Build.Add<ToolTipBoxUIManager>("ToolTipBox", canvas);
-        toolTips.confirmPurchaseUIManager = Popup<ConfirmPurchaseUIManager>("ConfirmPurchase", toolTips.gameObject);
-        toolTips.confirmPurchaseUIManager.show_GoldText = Label("GoldText", toolTips.confirmPurchaseUIManager.gameObject, "");
-        toolTips.confirmPurchaseUIManager.bt_OK = Btn("ConfirmOKButton", toolTips.confirmPurchaseUIManager.gameObject, null);
-        toolTips.confirmPurchaseUIManager.bt_Cancel = Btn("ConfirmCancelButton", toolTips.confirmPurchaseUIManager.gameObject, null);
-        toolTips.goldBeShortUIManager = Popup<GoldBeShortUIManager>("GoldBeShort", toolTips.gameObject);
-        toolTips.goldBeShortUIManager.text_inadequaciesGold = Label("ShortGoldText", toolTips.goldBeShortUIManager.gameObject, "");
-        toolTips.goldBeShortUIManager.bt_GoStore = Btn("GoStoreButton", toolTips.goldBeShortUIManager.gameObject, null);
-        toolTips.goldBeShortUIManager.bt_Cancel = Btn("ShortCancelButton", toolTips.goldBeShortUIManager.gameObject, null);
-        toolTips.goldNoticePanelManager = Popup<GoldNoticePanelManager>("GoldNotice", toolTips.gameObject);
-        Label("GoldNoticeText", toolTips.goldNoticePanelManager.gameObject, "Not enough gold");
-        // GoldNoticePanelHide also resumes the level's tweens, which the garage does not have.
-        Btn("GoldNoticeCloseButton", toolTips.goldNoticePanelManager.gameObject, toolTips.goldNoticePanelManager.Hide);
-
+        ToolTipBoxUIManager toolTips = ToolTips(canvas);
         GameStoreUIManager store = Popup<GameStoreUIManager>("GameStore", canvas);
         Btn("BuyGold40000", store.gameObject, null).gameObject.AddComponent<ButtonBuyGold>().buyGoldNumber = 40000;
         Btn("BuyGold100000", store.gameObject, null).gameObject.AddComponent<ButtonBuyGold>().buyGoldNumber = 100000;
         Btn("StoreCloseButton", store.gameObject, store.Hide);
-
         GameGiftUIManager gift = Popup<GameGiftUIManager>("GameGift", canvas);
         Btn("GiftCloseButton", gift.gameObject, gift.Hide);
-
         UIWindow help = Build.Add<UIWindow>("HelpWindow", canvas);
         Label("HelpText", help.gameObject, "Pick a car, a colour and a mode, then drive.");
         help.gameObject.SetActive(false);
-
-        // Settings: language, music and sound.
-        GameSettingUIManager setting = Popup<GameSettingUIManager>("GameSetting", canvas);
-        setting.audioSource = camera.GetComponent<AudioSource>();
-        ToggleGroup languages = Build.Add<ToggleGroup>("Languages", setting.gameObject);
-        setting.toggle_EN = Toggle("ToggleEN", languages.gameObject, languages);
-        setting.toggle_EN.onValueChanged.AddPersistentListener(b => setting.ChoiseEN());
-        setting.toggle_CN = Toggle("ToggleCN", languages.gameObject, languages);
-        setting.toggle_CN.onValueChanged.AddPersistentListener(b => setting.ChoiseCN());
-        setting.toggle_JP = Toggle("ToggleJP", languages.gameObject, languages);
-        setting.toggle_JP.onValueChanged.AddPersistentListener(b => setting.ChoiseJP());
-        setting.toggle_KO = Toggle("ToggleKO", languages.gameObject, languages);
-        setting.toggle_KO.onValueChanged.AddPersistentListener(b => setting.ChoiseKO());
-        setting.toggle_Music = Toggle("ToggleMusic", setting.gameObject, null);
-        setting.toggle_Music.onValueChanged.AddPersistentListener(setting.OnMusicValueChange);
-        setting.toggle_Sound = Toggle("ToggleSound", setting.gameObject, null);
-        setting.toggle_Sound.onValueChanged.AddPersistentListener(setting.OnSoundValueChange);
-        setting.slider_Music = Build.Slider("SliderMusic", setting.gameObject);
-        setting.slider_Music.onValueChanged.AddPersistentListener(setting.OnMusicSliderValueChange);
-        setting.slider_Sound = Build.Slider("SliderSound", setting.gameObject);
-        setting.slider_Sound.onValueChanged.AddPersistentListener(setting.OnSoundSliderValueChange);
-        Label("ShareText", setting.gameObject, "").gameObject.AddComponent<UILocalize>().key = "ShareMain";
-        Btn("SettingCloseButton", setting.gameObject, setting.OnCloseButton);
+        GameSettingUIManager setting = Settings(canvas, camera.GetComponent<AudioSource>());
 
         // The menu: gold, the home buttons, return and next.
         plane.toolTipBoxUiManager = toolTips;
@@ -130,85 +92,8 @@ public static partial class Scenes
         plane.nextButtonDisableSprite = Build.Sprite("next_disable");
         plane.gameStartText = new GameObject[] { Label("NextText", next.gameObject, "Next").gameObject, Label("StartText", next.gameObject, "Start").gameObject };
 
-        // The carport layer: colours, paging, stats, lock and the older car-choice panel.
-        GameObject carport = Build.Go("CarportLayer", plane.gameObject);
-        plane.carportLayer = carport;
-        UICarportManager carportManager = carport.AddComponent<UICarportManager>();
-        ChoiseColorButtonManager colors = Build.Add<ChoiseColorButtonManager>("ColorButtons", carport);
-        colors.box = Build.Image("SelectBox", colors.gameObject, "select_box");
-        colors.choiseColorButtons = new ChoiseColorButton[4];
-        for (int i = 0; i < colors.choiseColorButtons.Length; i++)
-        {
-            ChoiseColorButton color = Btn("ColorButton" + i, colors.gameObject, null).gameObject.AddComponent<ChoiseColorButton>();
-            color.transform.localPosition = new Vector3(-150 + 100 * i, -300, 0);
-            color.colorIndex = i;
-            color.buttonColor = CarColorData.Instance().defaultColors[i];
-            color.showColorImage = Build.Image("Color", color.gameObject, "color_" + i);
-            color.showColorImage.color = color.buttonColor;
-            color.showButImage = Build.Image("Lock", color.gameObject, "color_lock").gameObject;
-            colors.choiseColorButtons[i] = color;
-        }
-
-        ChoiseCarCenterManager center = Build.Add<ChoiseCarCenterManager>("ChoiseCarCenter", carport);
-        plane.choiseCarCenterManager = center;
-        center.pageUpButton = PageButton("PageUpButton", center.gameObject, center.OnPageUp);
-        center.pageDownButton = PageButton("PageDownButton", center.gameObject, center.OnPageDown);
-        center.carPropertyPanel = Build.Add<CarPropertyPanel>("PropertyPanel", center.gameObject);
-        center.carPropertyPanel.powerSlider = Build.Slider("PowerSlider", center.carPropertyPanel.gameObject);
-        center.carPropertyPanel.controlSlider = Build.Slider("ControlSlider", center.carPropertyPanel.gameObject);
-        center.carPropertyPanel.brakeSlider = Build.Slider("BrakeSlider", center.carPropertyPanel.gameObject);
-        center.carLockedImageObj = Btn("CarLockButton", center.gameObject, null).gameObject.AddComponent<CarLockButton>();
-        center.carLockedImageObj.needGoldCountText = Label("NeedGold", center.carLockedImageObj.gameObject, "");
-        Button unlock = Btn("UnlockButton", center.gameObject, plane.OnUnlockButtonClick);
-        unlock.onClick.AddPersistentListener(plane.RefrashUI);
-
-        carportManager.m_ChoiseCarCenterManager = center;
-        carportManager.toolTipBoxUiManager = toolTips;
-        carportManager.goldNumber = Label("CarportGold", carport, "0");
-        Btn("CarportReturnButton", carport, carportManager.OnReturnButtonClick);
-
-        CarMaintainUIController maintain = Build.Add<CarMaintainUIController>("MaintainPanel", carport);
-        maintain.mainTainIcon = Build.Image("MaintainIcon", maintain.gameObject, "maintain_icon");
-        maintain.mainTainItems = new Image[5];
-        for (int i = 0; i < maintain.mainTainItems.Length; i++)
-        {
-            maintain.mainTainItems[i] = Build.Image("MaintainItem" + i, maintain.gameObject, "maintain_item");
-        }
-        maintain.ca = Color.green;
-        maintain.cb = Color.yellow;
-        maintain.cc = Color.red;
-
-        ChoiseCarSceneUIManager choise = Build.Add<ChoiseCarSceneUIManager>("ChoiseCarSceneUI", carport);
-        choise.choiseCarManager = cars;
-        Btn("LastCarButton", choise.gameObject, choise.ShowLast);
-        Btn("NextCarButton", choise.gameObject, choise.ShowNext);
-        Btn("OKButton", choise.gameObject, choise.OK);
-        for (int i = 0; i < 4; i++)
-        {
-            int index = i;
-            Button click = Btn("ColorClick" + i, choise.gameObject, () => choise.SetColor(index));
-            ChoiseColorButtonClick handler = click.gameObject.AddComponent<ChoiseColorButtonClick>();
-            click.onClick.AddPersistentListener(handler.OnClick);
-        }
-        carport.SetActive(false);
-
-        // The game mode layer: three modes, the highlight box and the display of the chosen one.
-        GameModelUIManager modes = Build.Add<GameModelUIManager>("GameModelLayer", plane.gameObject);
-        plane.gameModelLayer = modes.gameObject;
-        modes.showCurrentModelItem = ModeItem("CurrentMode", modes.gameObject, GameModeType.TaskMode, false);
-        modes.showCurrentModelItem.gameObject.AddComponent<GameModelObject>();
-        modes.choiseBox = Build.Image("ChoiseBox", modes.gameObject, "mode_box").transform;
-        modes.gameModeItems = new GameModelItem[]
-        {
-            ModeItem("EndlessMode", modes.gameObject, GameModeType.EndlessMode, true),
-            ModeItem("TaskMode", modes.gameObject, GameModeType.TaskMode, true),
-            ModeItem("FreeMode", modes.gameObject, GameModeType.FreeMode, true),
-        };
-        for (int i = 0; i < modes.gameModeItems.Length; i++)
-        {
-            modes.gameModeItems[i].transform.localPosition = new Vector3(-300 + 300 * i, 0, 0);
-        }
-        modes.gameObject.SetActive(false);
+        CarportLayer(plane, cars, toolTips);
+        ModeLayer(plane);
     }
 
     // The main scene: the main image with the level buttons, the knowledge pages and the rank list.
@@ -243,25 +128,28 @@ public static partial class Scenes
         ui.knowledgeImage = knowledge.gameObject;
         knowledge.knowledgeLeft = Build.Add<KnowledgeLeftUIManager>("KnowledgeLeft", knowledge.gameObject).gameObject;
         Btn("NoticeButton", knowledge.knowledgeLeft, () => knowledge.ShowKnowledgePlane(KnowledgeMainUIManager.KnowledgePanel.knowledgeNotice));
-        // Left active: its Awake hides it and takes its first Button as the close button.
+        // Active under the closed page: its Awake, on the page's first opening, hides it.
         KnowledgeUIManager notice = Build.Add<KnowledgeUIManager>("KnowledgeNotice", knowledge.gameObject);
         knowledge.knowledgeNotice = notice.gameObject;
         Btn("NoticeCloseButton", notice.gameObject, () => knowledge.knowledgeLeft.SetActive(true));
         Label("NoticeText", notice.gameObject, "Keep to the speed limit and follow the navigation.");
         Build.Add<Scrollbar>("NoticeScrollbar", notice.gameObject);
         Btn("KnowledgeReturnButton", knowledge.gameObject, ui.OnReturnButtonClick);
+        // Both pages start closed: MainSceneUIManager opens one in Start, so each slides in once.
+        main.gameObject.SetActive(false);
+        knowledge.gameObject.SetActive(false);
 
         // The rank list: ten rows of 100 in a viewport of 400.
         rank.AddComponent<MainUIManager>();
         RankListManager ranks = rank.AddComponent<RankListManager>();
         ranks.rankListScrollRect = Build.Add<ScrollRect>("RankScroll", rank);
-        RectTransform viewport = Rect("Viewport", ranks.rankListScrollRect.gameObject);
+        RectTransform viewport = RectObject("Viewport", ranks.rankListScrollRect.gameObject);
         viewport.sizeDelta = new Vector2(600, 400);
         ranks.rankListScrollRect.viewport = viewport;
-        ranks.rankListScrollRect.content = Rect("Content", viewport.gameObject);
+        ranks.rankListScrollRect.content = RectObject("Content", viewport.gameObject);
         for (int i = 0; i < 10; i++)
         {
-            RectTransform row = Rect("Row" + i, ranks.rankListScrollRect.content.gameObject);
+            RectTransform row = RectObject("Row" + i, ranks.rankListScrollRect.content.gameObject);
             row.sizeDelta = new Vector2(600, 100);
             Build.Text("Name", row.gameObject).text = (i + 1) + ". Player" + (i + 1);
         }
@@ -293,16 +181,148 @@ public static partial class Scenes
         exit.AddComponent<ExitButton>();
     }
 
+    // Popups, closed until asked for: confirm purchase, gold short and gold notice.
+    static ToolTipBoxUIManager ToolTips(GameObject canvas)
+    {
+        ToolTipBoxUIManager toolTips = Build.Add<ToolTipBoxUIManager>("ToolTipBox", canvas);
+        toolTips.confirmPurchaseUIManager = Popup<ConfirmPurchaseUIManager>("ConfirmPurchase", toolTips.gameObject);
+        toolTips.confirmPurchaseUIManager.show_GoldText = Label("GoldText", toolTips.confirmPurchaseUIManager.gameObject, "");
+        toolTips.confirmPurchaseUIManager.bt_OK = Btn("ConfirmOKButton", toolTips.confirmPurchaseUIManager.gameObject, null);
+        toolTips.confirmPurchaseUIManager.bt_Cancel = Btn("ConfirmCancelButton", toolTips.confirmPurchaseUIManager.gameObject, null);
+        toolTips.goldBeShortUIManager = Popup<GoldBeShortUIManager>("GoldBeShort", toolTips.gameObject);
+        toolTips.goldBeShortUIManager.text_inadequaciesGold = Label("ShortGoldText", toolTips.goldBeShortUIManager.gameObject, "");
+        toolTips.goldBeShortUIManager.bt_GoStore = Btn("GoStoreButton", toolTips.goldBeShortUIManager.gameObject, null);
+        toolTips.goldBeShortUIManager.bt_Cancel = Btn("ShortCancelButton", toolTips.goldBeShortUIManager.gameObject, null);
+        toolTips.goldNoticePanelManager = Popup<GoldNoticePanelManager>("GoldNotice", toolTips.gameObject);
+        Label("GoldNoticeText", toolTips.goldNoticePanelManager.gameObject, "Not enough gold");
+        // GoldNoticePanelHide also resumes the level's tweens, which the garage does not have.
+        Btn("GoldNoticeCloseButton", toolTips.goldNoticePanelManager.gameObject, toolTips.goldNoticePanelManager.Hide);
+        return toolTips;
+    }
+
+    // Settings: language toggles, music and sound switches.
+    static GameSettingUIManager Settings(GameObject canvas, AudioSource music)
+    {
+        GameSettingUIManager setting = Popup<GameSettingUIManager>("GameSetting", canvas);
+        setting.audioSource = music;
+        ToggleGroup languages = Build.Add<ToggleGroup>("Languages", setting.gameObject);
+        setting.toggle_EN = NewToggle("ToggleEN", languages.gameObject, languages);
+        setting.toggle_EN.onValueChanged.AddPersistentListener(b => setting.ChoiseEN());
+        setting.toggle_CN = NewToggle("ToggleCN", languages.gameObject, languages);
+        setting.toggle_CN.onValueChanged.AddPersistentListener(b => setting.ChoiseCN());
+        setting.toggle_JP = NewToggle("ToggleJP", languages.gameObject, languages);
+        setting.toggle_JP.onValueChanged.AddPersistentListener(b => setting.ChoiseJP());
+        setting.toggle_KO = NewToggle("ToggleKO", languages.gameObject, languages);
+        setting.toggle_KO.onValueChanged.AddPersistentListener(b => setting.ChoiseKO());
+        setting.toggle_Music = NewToggle("ToggleMusic", setting.gameObject, null);
+        setting.toggle_Music.onValueChanged.AddPersistentListener(setting.OnMusicValueChange);
+        setting.toggle_Sound = NewToggle("ToggleSound", setting.gameObject, null);
+        setting.toggle_Sound.onValueChanged.AddPersistentListener(setting.OnSoundValueChange);
+        setting.slider_Music = Build.Slider("SliderMusic", setting.gameObject);
+        setting.slider_Music.onValueChanged.AddPersistentListener(setting.OnMusicSliderValueChange);
+        setting.slider_Sound = Build.Slider("SliderSound", setting.gameObject);
+        setting.slider_Sound.onValueChanged.AddPersistentListener(setting.OnSoundSliderValueChange);
+        Label("ShareText", setting.gameObject, "").gameObject.AddComponent<UILocalize>().key = "ShareMain";
+        Btn("SettingCloseButton", setting.gameObject, setting.OnCloseButton);
+        return setting;
+    }
+
+    // The carport layer: colours, paging, stats, lock and the older car-choice panel.
+    static void CarportLayer(MainPlaneUIManager plane, ChoiseCarManager cars, ToolTipBoxUIManager toolTips)
+    {
+        GameObject carport = Build.Go("CarportLayer", plane.gameObject);
+        plane.carportLayer = carport;
+        UICarportManager carportManager = carport.AddComponent<UICarportManager>();
+        ChoiseColorButtonManager colors = Build.Add<ChoiseColorButtonManager>("ColorButtons", carport);
+        colors.box = Build.Image("SelectBox", colors.gameObject, "select_box");
+        colors.choiseColorButtons = new ChoiseColorButton[4];
+        for (int i = 0; i < colors.choiseColorButtons.Length; i++)
+        {
+            ChoiseColorButton color = Btn("ColorButton" + i, colors.gameObject, null).gameObject.AddComponent<ChoiseColorButton>();
+            color.transform.localPosition = new Vector3(-150 + 100 * i, -300, 0);
+            color.colorIndex = i;
+            color.buttonColor = CarColorData.Instance().defaultColors[i];
+            color.showColorImage = Build.Image("Color", color.gameObject, "color_" + i);
+            color.showColorImage.color = color.buttonColor;
+            color.showButImage = Build.Image("Lock", color.gameObject, "color_lock").gameObject;
+            colors.choiseColorButtons[i] = color;
+        }
+
+        ChoiseCarCenterManager center = Build.Add<ChoiseCarCenterManager>("ChoiseCarCenter", carport);
+        plane.choiseCarCenterManager = center;
+        center.pageUpButton = PageButton("PageUpButton", center.gameObject, center.OnPageUp);
+        center.pageDownButton = PageButton("PageDownButton", center.gameObject, center.OnPageDown);
+        center.carPropertyPanel = Build.Add<CarPropertyPanel>("PropertyPanel", center.gameObject);
+        center.carPropertyPanel.powerSlider = Build.Slider("PowerSlider", center.carPropertyPanel.gameObject);
+        center.carPropertyPanel.controlSlider = Build.Slider("ControlSlider", center.carPropertyPanel.gameObject);
+        center.carPropertyPanel.brakeSlider = Build.Slider("BrakeSlider", center.carPropertyPanel.gameObject);
+        center.carLockedImageObj = Btn("CarLockButton", center.gameObject, null).gameObject.AddComponent<CarLockButton>();
+        center.carLockedImageObj.needGoldCountText = Label("NeedGold", center.carLockedImageObj.gameObject, "");
+        Button unlock = Btn("UnlockButton", center.gameObject, plane.OnUnlockButtonClick);
+        unlock.onClick.AddPersistentListener(plane.RefrashUI);
+
+        carportManager.m_ChoiseCarCenterManager = center;
+        carportManager.toolTipBoxUiManager = toolTips;
+        carportManager.goldNumber = plane.goldNumber;
+        Btn("CarportReturnButton", carport, carportManager.OnReturnButtonClick);
+
+        CarMaintainUIController maintain = Build.Add<CarMaintainUIController>("MaintainPanel", carport);
+        maintain.mainTainIcon = Build.Image("MaintainIcon", maintain.gameObject, "maintain_icon");
+        maintain.mainTainItems = new Image[5];
+        for (int i = 0; i < maintain.mainTainItems.Length; i++)
+        {
+            maintain.mainTainItems[i] = Build.Image("MaintainItem" + i, maintain.gameObject, "maintain_item");
+        }
+        maintain.ca = Color.green;
+        maintain.cb = Color.yellow;
+        maintain.cc = Color.red;
+
+        ChoiseCarSceneUIManager choise = Build.Add<ChoiseCarSceneUIManager>("ChoiseCarSceneUI", carport);
+        choise.choiseCarManager = cars;
+        Btn("LastCarButton", choise.gameObject, choise.ShowLast);
+        Btn("NextCarButton", choise.gameObject, choise.ShowNext);
+        Btn("OKButton", choise.gameObject, choise.OK);
+        for (int i = 0; i < 4; i++)
+        {
+            int index = i;
+            Button click = Btn("ColorClick" + i, choise.gameObject, () => choise.SetColor(index));
+            ChoiseColorButtonClick handler = click.gameObject.AddComponent<ChoiseColorButtonClick>();
+            click.onClick.AddPersistentListener(handler.OnClick);
+        }
+        carport.SetActive(false);
+    }
+
+    // The game mode layer: three modes, the highlight box and the display of the chosen one.
+    static void ModeLayer(MainPlaneUIManager plane)
+    {
+        GameModelUIManager modes = Build.Add<GameModelUIManager>("GameModelLayer", plane.gameObject);
+        plane.gameModelLayer = modes.gameObject;
+        modes.showCurrentModelItem = ModeItem("CurrentMode", modes.gameObject, GameModeType.TaskMode, false);
+        modes.showCurrentModelItem.gameObject.AddComponent<GameModelObject>();
+        modes.choiseBox = Build.Image("ChoiseBox", modes.gameObject, "mode_box").transform;
+        modes.gameModeItems = new GameModelItem[]
+        {
+            ModeItem("EndlessMode", modes.gameObject, GameModeType.EndlessMode, true),
+            ModeItem("TaskMode", modes.gameObject, GameModeType.TaskMode, true),
+            ModeItem("FreeMode", modes.gameObject, GameModeType.FreeMode, true),
+        };
+        for (int i = 0; i < modes.gameModeItems.Length; i++)
+        {
+            modes.gameModeItems[i].transform.localPosition = new Vector3(-300 + 300 * i, 0, 0);
+        }
+        modes.gameObject.SetActive(false);
+    }
+
     // --- small helpers ---
 
     static GameObject Canvas(string name)
     {
-        GameObject canvas = Rect(name, null).gameObject;
+        GameObject canvas = RectObject(name, null).gameObject;
         canvas.AddComponent<CanvasScaler>();
         return canvas;
     }
 
-    static RectTransform Rect(string name, GameObject parent)
+    static RectTransform RectObject(string name, GameObject parent)
     {
         return Build.Go(name, parent).AddComponent<RectTransform>();
     }
@@ -333,7 +353,7 @@ public static partial class Scenes
         return popup;
     }
 
-    static Toggle Toggle(string name, GameObject parent, ToggleGroup group)
+    static Toggle NewToggle(string name, GameObject parent, ToggleGroup group)
     {
         GameObject go = Build.Go(name, parent);
         Toggle toggle = go.AddComponent<Toggle>();

@@ -1089,7 +1089,7 @@ public partial class CarController : MonoBehaviour
 
     public Dictionary<GameObject, bool> dictionary = new Dictionary<GameObject, bool>();
 
-    public void OntriggerEnter(Collider other)
+    public void OnTriggerEnter(Collider other)
     {
         Debug.LogError($" OntriggerEnter other.gameObject.layer = " + LayerMask.LayerToName(other.gameObject.layer));
 

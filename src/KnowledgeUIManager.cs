@@ -8,12 +8,12 @@ public class KnowledgeUIManager : PopUpWindow
 
     void Awake()
     {
-        this.HideSelf();
         // Takes the first Button and Scrollbar found, and that first Button becomes the close
         // button.
         closeButton = this.GetComponentInChildren<Button>();
         scrollbar = this.GetComponentInChildren<Scrollbar>();
         closeButton.onClick.AddListener(() => this.Hide());
+        this.HideSelf();
     }
 
     void OnEnable()
