@@ -19,7 +19,14 @@ public static class Program
         while ((line = Console.ReadLine()) != null)
         {
             Console.WriteLine("> " + line);
-            Command(line);
+            try
+            {
+                Command(line);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
+            }
         }
     }
 

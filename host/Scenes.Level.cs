@@ -6,6 +6,7 @@ using InfiniteRunner.InfiniteGenerator;
 using InfiniteRunner.InfiniteObjects;
 using InfiniteRunner.Player;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static partial class Scenes
@@ -25,9 +26,8 @@ public static partial class Scenes
 
         GameObject canvas = GameObject.Find("Canvas");
         Build.Text("GameUITest", canvas).gameObject.AddComponent<GameUITest>();
-        Game2AppCoverTest toAppCover = Build.Add<Game2AppCoverTest>("AppCoverButton", canvas);
-        toAppCover.gameObject.AddComponent<Image>();
-        toAppCover.gameObject.AddComponent<Button>().onClick.AddListener(toAppCover.onClick);
+        Button toAppCover = LevelScene.Btn("AppCoverButton", canvas, null);
+        toAppCover.onClick.AddPersistentListener(toAppCover.gameObject.AddComponent<Game2AppCoverTest>().onClick);
 
         GameObject runner = Build.Go("Runner");
         runner.AddComponent<LevelTextGameManager>();
@@ -114,7 +114,9 @@ public static partial class Scenes
                 traffic.aiCarObjects[i] = AICar("AICar" + i, i);
             }
             traffic.runningAICar = new List<AICarController>();
-            traffic.m_AICarContainers = new AICarContainer[] { Container() };
+            traffic.m_AICarContainers = new AICarContainer[] { Container("LeftLaneCar", 0), Container("RightLaneCar", 1) };
+            // Cars drive from where they appear (up to 110 ahead) and stop when 150 away.
+            traffic.startMoveSquaredDistance = 150 * 150;
 
             Ground();
             return generator;
@@ -127,18 +129,18 @@ public static partial class Scenes
         {
             EasyTouchUIControllers controls = Build.Add<EasyTouchUIControllers>("EasyTouchUIControllers");
             MyCarWheel wheel = Build.Add<MyCarWheel>("Wheel", controls.gameObject);
-            wheel.currentTexture = new Texture2D(64, 64);
+            wheel.currentTexture = new Texture2D(64, 64) { name = "wheel" };
             wheel.wheelRadius = 0.5f;
             wheel.pointx = 1.25f;
             wheel.pointy = 1.25f;
             wheel.SteerWheel = Build.Go("SteerWheel", wheel.gameObject).transform;
             MyPadelDrag pedal = Build.Add<MyPadelDrag>("Padel", controls.gameObject);
-            pedal.padelTexture = new Texture2D(32, 64);
+            pedal.padelTexture = new Texture2D(32, 64) { name = "pedal" };
             pedal.pointx = 1;
             pedal.pointy = 1;
             pedal.height = 1;
             MyCarBrake brake = Build.Add<MyCarBrake>("Brake", controls.gameObject);
-            brake.brakeCurrentTexture = new Texture2D(64, 64);
+            brake.brakeCurrentTexture = new Texture2D(64, 64) { name = "brake" };
             brake.pointx = 1.75f;
             brake.pointy = 0.75f;
             brake.brakeWidth = 0.5f;
@@ -155,7 +157,8 @@ public static partial class Scenes
             ButtonAudioManager buttonAudio = canvas.AddComponent<ButtonAudioManager>();
             buttonAudio.button = Build.Clip("button");
             GameUIManager ui = canvas.AddComponent<GameUIManager>();
-            canvas.AddComponent<UIManager>().m_GameUIManager = ui;
+            UIManager uiManager = canvas.AddComponent<UIManager>();
+            uiManager.m_GameUIManager = ui;
             XQBuildPlayerManager build = canvas.AddComponent<XQBuildPlayerManager>();
 
             build.logoObject = Build.Image("Logo", canvas, "logo").gameObject;
@@ -164,12 +167,13 @@ public static partial class Scenes
             Text fps = Build.Text("FPS", canvas);
             fps.gameObject.AddComponent<ShowFPSInfo>().tvFpsInfo = fps;
 
-            ui.mainMainPanel = Panel("MainMenuPanel", canvas, false);
+            // Panels start hidden; XQBuildPlayerManager shows the game build's start and task panels.
+            ui.mainMainPanel = Panel("MainMenuPanel", canvas);
             ui.mainMainPanel.AddComponent<CountDownLayer>().text = Build.Text("CountDown", ui.mainMainPanel);
             build.GameStart_Game = Build.Go("GameStart", canvas);
             GameStartUIManager start = build.GameStart_Game.AddComponent<GameStartUIManager>();
-            Build.Button("StartButton", build.GameStart_Game, start.OnStartGame);
-            build.GameStart_APP = Panel("GameStart_APP", canvas, false);
+            Btn("StartButton", build.GameStart_Game, start.OnStartGame);
+            build.GameStart_APP = Panel("GameStart_APP", canvas);
             ClickButton("StartGameButton", build.GameStart_APP, ButtonClickType.StartGame);
 
             // The task card on the menu, and its progress bar in the game.
@@ -178,8 +182,8 @@ public static partial class Scenes
             task.distanceText = Build.Text("Distance", build.TaskPanel_Game);
             task.timeText = Build.Text("Time", build.TaskPanel_Game);
             task.awardText = Build.Text("Award", build.TaskPanel_Game);
-            Build.Button("BackButton", build.TaskPanel_Game, task.OnBackClick);
-            build.TaskPanel_APP = Panel("TaskPanel_APP", canvas, false);
+            Btn("BackButton", build.TaskPanel_Game, task.OnBackClick);
+            build.TaskPanel_APP = Panel("TaskPanel_APP", canvas);
 
             ui.inGamePanel = Build.Go("InGamePanel", canvas);
             ClickButton("PauseButton", ui.inGamePanel, ButtonClickType.Pause);
@@ -202,7 +206,7 @@ public static partial class Scenes
             life.mainTainItems = new Image[5];
             for (int i = 0; i < 5; i++)
             {
-                life.mainTainItems[i] = Build.Image("Bar" + i, life.gameObject);
+                life.mainTainItems[i] = Build.Image("Bar" + i, life.gameObject, "maintain_bar");
             }
             life.ca = Color.green;
             life.cb = new Color(1, 1, 0);
@@ -240,13 +244,13 @@ public static partial class Scenes
                 ui.guideboardUIManager.hint[i] = Build.Text("Hint" + i, ui.guideboardUIManager.gameObject);
             }
 
-            ui.pausePanel = Panel("PausePanel", canvas, false);
+            ui.pausePanel = Panel("PausePanel", canvas);
             ClickButton("ResumeButton", ui.pausePanel, ButtonClickType.Resume);
             ClickButton("RestartButton", ui.pausePanel, ButtonClickType.Restart);
             ClickButton("MainMenuButton", ui.pausePanel, ButtonClickType.MainMenu);
-            Build.Button("HomeButton", ui.pausePanel, canvas.GetComponent<UIManager>().ShowMainMenu);
+            Btn("HomeButton", ui.pausePanel, uiManager.ShowMainMenu);
 
-            ui.gameoverPanel = Panel("GameOverPanel", canvas, false);
+            ui.gameoverPanel = Panel("GameOverPanel", canvas);
             GameOverLayer over = ui.gameoverPanel.AddComponent<GameOverLayer>();
             over.taskPanelUIManager = task;
             task.gameOverLayer = over;
@@ -259,44 +263,56 @@ public static partial class Scenes
             over.taskOverImage = Build.Image("TaskOverImage", ui.gameoverPanel);
             over.imageState = new Sprite[] { Build.Sprite("task_failed"), Build.Sprite("task_done") };
             over.nextTaskButton = ClickButton("NextTaskButton", ui.gameoverPanel, ButtonClickType.NextTask);
-            Build.Button("ShareButton", ui.gameoverPanel, over.onClickShare);
+            Btn("ShareButton", ui.gameoverPanel, over.onClickShare);
             ClickButton("RestartButton", ui.gameoverPanel, ButtonClickType.Restart);
             ClickButton("MainMenuButton", ui.gameoverPanel, ButtonClickType.MainMenu);
             ClickButton("ChoiseCarButton", ui.gameoverPanel, ButtonClickType.ChoiseCar);
-            ui.gameoverAPPPanel = Panel("GameOverAPPPanel", canvas, false);
+            ui.gameoverAPPPanel = Panel("GameOverAPPPanel", canvas);
 
-            ui.revivePanel = Panel("RevivePanel", canvas, false);
+            ui.revivePanel = Panel("RevivePanel", canvas);
             ReviveUIManager revive = ui.revivePanel.AddComponent<ReviveUIManager>();
             revive.myAnimationCurve = Linear();
             revive.time_Slider = Build.Slider("TimeSlider", ui.revivePanel);
             revive.m_WinVedio = Build.Go("WinVedio", ui.revivePanel);
-            Build.Button("ReviveGoldButton", ui.revivePanel, revive.OnReviveByGold);
-            Build.Button("VideoButton", ui.revivePanel, revive.OnWatchVideo);
-            Build.Button("NoButton", ui.revivePanel, revive.OnNoButton);
-            ui.reviveAPPPanel = Panel("ReviveAPPPanel", canvas, false);
+            Btn("ReviveGoldButton", ui.revivePanel, revive.OnReviveByGold);
+            Btn("VideoButton", ui.revivePanel, revive.OnWatchVideo);
+            Btn("NoButton", ui.revivePanel, revive.OnNoButton);
+            ui.reviveAPPPanel = Panel("ReviveAPPPanel", canvas);
             ClickButton("ReviveButton", ui.reviveAPPPanel, ButtonClickType.Revive);
 
-            ui.goldNoticePanelManager = Panel("GoldNoticePanel", canvas, false).AddComponent<GoldNoticePanelManager>();
-            Build.Button("CloseButton", ui.goldNoticePanelManager.gameObject, ui.goldNoticePanelManager.GoldNoticePanelHide);
+            ui.goldNoticePanelManager = Panel("GoldNoticePanel", canvas).AddComponent<GoldNoticePanelManager>();
+            Btn("CloseButton", ui.goldNoticePanelManager.gameObject, ui.goldNoticePanelManager.GoldNoticePanelHide);
 
             ui.playerEasyTouchUIController = GameObject.Find("EasyTouchUIControllers");
             return canvas;
         }
 
-        static GameObject Panel(string name, GameObject parent, bool active)
+        static GameObject Panel(string name, GameObject parent)
         {
             GameObject panel = Build.Go(name, parent);
-            panel.SetActive(active);
+            panel.SetActive(false);
             return panel;
         }
 
-        static Button ClickButton(string name, GameObject parent, ButtonClickType type)
+        // A button wired in the scene file (a persistent listener), showing a sprite of its own name.
+        public static Button Btn(string name, GameObject parent, UnityAction onClick)
         {
             Button button = Build.Button(name, parent, null);
-            UGUIClickEventReceiver receiver = button.gameObject.AddComponent<UGUIClickEventReceiver>();
-            receiver.clickType = type;
-            button.onClick.AddListener(receiver.OnClick);
+            button.image.sprite = Build.Sprite(name);
+            if (onClick != null)
+            {
+                button.onClick.AddPersistentListener(onClick);
+            }
             return button;
+        }
+
+        // A game button handled by UGUIClickEventReceiver with its click type.
+        static Button ClickButton(string name, GameObject parent, ButtonClickType type)
+        {
+            UGUIClickEventReceiver receiver = Btn(name, parent, null).gameObject.AddComponent<UGUIClickEventReceiver>();
+            receiver.clickType = type;
+            receiver.GetComponent<Button>().onClick.AddPersistentListener(receiver.OnClick);
+            return receiver.GetComponent<Button>();
         }
 
         static AudioClip[] Clips(string name)
@@ -357,8 +373,8 @@ public static partial class Scenes
             AICarWayPointManager lanes = Lanes(road, 200, new float[] { 20, 60, 100, 140, 198 });
             platform.m_CurrentContainerPointManager = ContainerPoints(road, lanes, new float[] { 20, 90 }, new int[] { 3, 4 });
 
-            // Off either edge: the left shoulder turns a car round, the right one puts it back in its lane.
-            Trigger("ReverseTrigger", road, new Vector3(-10, 0, 0), new Vector3(2, 2, 200)).AddComponent<RoadTriggerReverse>().reverseDirection = ReverseDirection.ReverseRight;
+            // Off the left edge a car is turned back onto the road, off the right one it is put back in its lane.
+            ReverseShoulder(road, 200);
             RoadResetTrigger reset = Trigger("ResetTrigger", road, new Vector3(10, 0, 0), new Vector3(2, 2, 200)).AddComponent<RoadResetTrigger>();
             reset.positionTransform = Build.Go("ResetPoint", reset.gameObject).transform;
             reset.positionTransform.localPosition = new Vector3(-6, 0, 0);
@@ -391,6 +407,8 @@ public static partial class Scenes
             crossing.rightTrigger.layer = LayerMask.NameToLayer("TurnTrigger");
             crossing.rightTrigger.transform.localRotation = Quaternion.Euler(0, 90, 0);
 
+            ReverseShoulder(road, 300);
+
             GameObject light = Build.Go("TrafficLight", road);
             light.transform.localPosition = new Vector3(10, 5, -20);
             light.AddComponent<MeshRenderer>();
@@ -399,6 +417,11 @@ public static partial class Scenes
             lights.StraightTrigger = LightTrigger(road, "LightStraight", 0, TrafficLightType.GoStraight);
             lights.RightTrigger = LightTrigger(road, "LightRight", 6, TrafficLightType.TurnRight);
             return piece;
+        }
+
+        static void ReverseShoulder(GameObject road, float length)
+        {
+            Trigger("ReverseTrigger", road, new Vector3(-10, 0, 0), new Vector3(2, 2, length)).AddComponent<RoadTriggerReverse>().reverseDirection = ReverseDirection.ReverseRight;
         }
 
         static TrafficLightTrigger LightTrigger(GameObject road, string name, float x, TrafficLightType direction)
@@ -460,15 +483,13 @@ public static partial class Scenes
             return manager;
         }
 
-        static AICarContainer Container()
+        // One car in one lane: the slot of the other lane stays empty.
+        static AICarContainer Container(string name, int lane)
         {
-            AICarContainer container = Engine.NewPrefab("AICarContainer").AddComponent<AICarContainer>();
+            AICarContainer container = Engine.NewPrefab(name).AddComponent<AICarContainer>();
             container.aiCars = new AICarCreatePoint[2];
-            for (int i = 0; i < 2; i++)
-            {
-                container.aiCars[i] = Build.Add<AICarCreatePoint>("P" + i, container.gameObject);
-                container.aiCars[i].transform.localPosition = new Vector3(i == 0 ? -4 : 4, 0, 0);
-            }
+            container.aiCars[lane] = Build.Add<AICarCreatePoint>("P" + lane, container.gameObject);
+            container.aiCars[lane].transform.localPosition = new Vector3(lane == 0 ? -4 : 4, 0, 0);
             return container;
         }
 

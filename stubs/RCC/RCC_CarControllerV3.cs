@@ -83,6 +83,11 @@ public class RCC_CarControllerV3 : MonoBehaviour
         // Forward gear: gas drives and brake stops. Reverse gear: brake drives and gas stops.
         float drive = direction == 1 ? gasInput : brakeInput;
         float stop = direction == 1 ? brakeInput : gasInput;
+        // A stopped engine starts again when the driver gives gas.
+        if (!engineRunning && gasInput > 0)
+        {
+            engineRunning = true;
+        }
         if (!engineRunning)
         {
             drive = 0;
