@@ -1,0 +1,313 @@
+using System.Linq;
+using InfiniteRunner.InfiniteObjects;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The rules, branches and error paths the level's jobs (13-25) rest on.
+public class LevelRuleTests
+{
+    // Starts a round and crashes it for good (past the first 4 s, in which hits cost nothing): the revive screen.
+    static CarPlayerController Crashed(int gold)
+    {
+        Level.Fresh();
+        GameData.Instance().goldSystem.AddGold(gold);
+        CarPlayerController car = Level.Load();
+        Play.Do("click StartButton", "frames 250");
+        car.ObstacleCollision(60);
+        Play.Do("frames 70");
+        Assert.True(Level.Shown("RevivePanel"));
+        return car;
+    }
+
+    static float Countdown()
+    {
+        return Play.Go("TimeSlider").GetComponent<Slider>().value;
+    }
+
+    [Fact]
+    public void Job14_SteerAngle_FallsFrom30To10AsSpeedRises()
+    {
+        Level.Fresh();
+        RCC_CarControllerV3 car = Level.Load().GetComponent<RCC_CarControllerV3>();
+        Assert.Equal(30, car.steerAngle);
+        Play.Do("frames 20");
+        float kmh = car.speed * 3.6f;
+        Assert.InRange(kmh, 6, 59);
+        Assert.Equal(30 - 20 * (kmh - 5) / 55, car.steerAngle, 1);
+        Play.Do("frames 60");
+        Assert.Equal(10, car.steerAngle);
+    }
+
+    [Fact]
+    public void Job15_WrongWay_PutBackWhereItTurnedAfter7Seconds()
+    {
+        CarPlayerController car = Level.Start();
+        Level.Put(car, 4, 180, 180);
+        Play.Do("frames 400");
+        Assert.True(car.transform.position.z < 120);
+        Play.Do("frames 30");
+        Assert.InRange(car.transform.position.z, 178, 195);
+        Assert.True(car.transform.forward.z > 0.99f);
+    }
+
+    [Fact]
+    public void Job15_TrafficLightWarning_OncePerCrossingThenHidesAfter3Seconds()
+    {
+        Level.Start();
+        PlatformObject crossing = Play.Find<RoadCrossing>().GetComponent<PlatformObject>();
+        crossing.GetComponentInChildren<TrafficLights>().lightType = TrafficLightType.TurnLeft;
+        Text warning = Play.Go("TrafficLightWarning").GetComponent<Text>();
+        CarGameManager.instance.OnStraightHaveTrafficLight(crossing);
+        Assert.True(warning.enabled);
+        Assert.Equal("前方路口左转", warning.text);
+        // The same crossing again does not start the 3 s over.
+        Play.Do("frames 120");
+        CarGameManager.instance.OnStraightHaveTrafficLight(crossing);
+        Play.Do("frames 70");
+        Assert.False(warning.enabled);
+    }
+
+    [Fact]
+    public void Job16_EdgeTriggers_PutCarBackOnTheRoad()
+    {
+        CarPlayerController car = Level.Start();
+        // Off the right edge: back into the lane at the piece's reset point.
+        Level.Put(car, 10, 60);
+        Play.Do("frames 2");
+        Assert.True(Vector3.Distance(car.transform.position, new Vector3(4, 0, 100)) < 1);
+
+        // Off the left edge facing out: turned back along the road, 10 m in from the shoulder.
+        Level.Put(car, -10, 60, 270);
+        Play.Do("frames 2");
+        Assert.True(Vector3.Distance(car.transform.position, new Vector3(0, 0, 100)) < 1);
+        Assert.True(car.transform.forward.z > 0.99f);
+    }
+
+    [Fact]
+    public void Job17_SpawnBand_OnlyPointsBetween80And110AheadGetCars()
+    {
+        CarPlayerController car = Level.Start();
+        // The points at z 120 (75 ahead) and z 190 (145 ahead) are out of the band.
+        Level.Put(car, 4, 45);
+        Play.Do("frames 2");
+        Assert.Empty(AICarManager.instance.runningAICar);
+        // Now z 190 is 105 ahead; z 120, passed unfilled, stays empty.
+        Level.Put(car, 4, 85);
+        Play.Do("frames 2");
+        AICarController traffic = Assert.Single(AICarManager.instance.runningAICar);
+        Assert.InRange(traffic.transform.position.z, 189, 192);
+    }
+
+    [Fact]
+    public void Job17_Pool_RecyclesCarLeftBehindAndReusesItForItsType()
+    {
+        CarPlayerController car = Level.Start();
+        Play.Do("frames 120");
+        AICarManager traffic = AICarManager.instance;
+        AICarController first = Assert.Single(traffic.runningAICar);
+        Level.Put(car, 4, first.transform.position.z + 110);
+        Play.Do("frames 2");
+        Assert.Empty(traffic.runningAICar);
+        Assert.False(first.gameObject.activeSelf);
+
+        Vector3 place = new Vector3(-4, 0, 300);
+        AICarController again = traffic.ObjectFromPool(first.GetLocalIndex(), place, Quaternion.identity);
+        Assert.Same(first, again);
+        Assert.True(again.gameObject.activeSelf);
+        Assert.Equal(place, again.transform.position);
+        AICarController other = traffic.ObjectFromPool((first.GetLocalIndex() + 1) % 3, place, Quaternion.identity);
+        Assert.NotSame(first, other);
+        Assert.Equal(2, traffic.runningAICar.Count);
+        Assert.Null(traffic.ObjectFromPool(-1, place, Quaternion.identity));
+    }
+
+    [Fact]
+    public void Job17_AICar_SlowsBehindCarAheadAndStops4SecondsAfterHit()
+    {
+        CarPlayerController car = Level.Start();
+        Play.Do("frames 480");
+        AICarController[] cars = AICarManager.instance.runningAICar.OrderBy(c => c.transform.position.z).ToArray();
+        Assert.Equal(2, cars.Length);
+        AICarController behind = cars[0];
+        Assert.True(behind.m_breakLightTransform.gameObject.activeSelf);
+        Assert.True(behind.GetComponent<EVP.VehicleController>().maxSpeedForward < 14);
+        Assert.False(cars[1].m_breakLightTransform.gameObject.activeSelf);
+
+        // The player's car put into its back.
+        Level.Put(car, 4, behind.transform.position.z - 3);
+        Play.Do("frames 2");
+        Assert.True(behind.Pause);
+        Play.Do("frames 230");
+        Assert.True(behind.Pause);
+        Play.Do("frames 20");
+        Assert.False(behind.Pause);
+    }
+
+    [Fact]
+    public void Job18_Hits_CooldownOf4SecondsThenLifeZeroEndsGame()
+    {
+        CarPlayerController car = Level.Start();
+        CarMaintainUIController bars = Play.Find<CarMaintainUIController>();
+        Play.Do("frames 250");
+        car.ObstacleCollision(20);
+        Assert.Equal(30, car.LifeValue);
+        Assert.True(Level.Shown("Bar2"));
+        Assert.False(Level.Shown("Bar3"));
+        Assert.Equal(bars.cb, Play.Go("Bar0").GetComponent<Image>().color);
+
+        // Within 4 s of the last hit that counted, hits cost nothing and do not restart the 4 s.
+        car.ObstacleCollision(20);
+        Play.Do("frames 200");
+        car.ObstacleCollision(20);
+        Assert.Equal(30, car.LifeValue);
+        Play.Do("frames 50");
+        car.ObstacleCollision(30);
+        Assert.Equal(0, car.LifeValue);
+        Assert.False(Level.Shown("Bar0"));
+        Play.Do("frames 2");
+        Assert.False(CarGameManager.instance.IsGameActive());
+    }
+
+    [Fact]
+    public void Job20_TaskCompletion_StrictBoundsPerTaskType()
+    {
+        Task both = new Task { taskType = TaskType.TimeAndDistance, time = 400, distance = 12000 };
+        Assert.True(both.isTaskCompletion(399, 12001));
+        Assert.False(both.isTaskCompletion(399, 12000));
+        Assert.False(both.isTaskCompletion(400, 12001));
+        Task distance = new Task { taskType = TaskType.Distance, distance = 1000 };
+        Assert.True(distance.isTaskCompletion(0, 1000));
+        Assert.False(distance.isTaskCompletion(0, 999));
+        Task time = new Task { taskType = TaskType.Time, time = 60 };
+        Assert.True(time.isTaskCompletion(60, 0));
+        Assert.False(time.isTaskCompletion(59, 0));
+        Assert.True(new Task { taskType = TaskType.Null }.isTaskCompletion(0, 0));
+    }
+
+    [Fact]
+    public void Job20_TaskPanel_DoneAtExactDistanceTimeUpOnlyPastTheTime()
+    {
+        Level.Start();
+        TaskPanelUIManager panel = TaskPanelUIManager.instance;
+        Task task = panel.task;
+        panel.UpdateData(task.distance - 1, task.time, 0);
+        Assert.False(CarGameManager.instance.IsGamePaused());
+        panel.UpdateData(task.distance, task.time - 0.5f, 0);
+        Assert.True(panel.isTaskOK);
+        Assert.Contains("TaskOverImage: image task_done", Play.Screen());
+
+        Level.Start();
+        panel = TaskPanelUIManager.instance;
+        panel.UpdateData(panel.task.distance - 1, panel.task.time + 0.1f, 0);
+        Assert.False(panel.isTaskOK);
+        Assert.Contains("GameOverPanel/Account: \"Time is up\"", Play.Screen());
+    }
+
+    [Fact]
+    public void Job21_Results_GoldSumsCreditedOnce()
+    {
+        CarPlayerController car = Level.Start();
+        LevelDataManager data = CarGameManager.instance.levelDataManager;
+        Task task = TaskPanelUIManager.instance.task;
+        data.AddUseTime(130);
+        Level.Put(car, 4, car.transform.position.z + task.distance + 100);
+        Play.Do("frames 90");
+
+        float t = data.allTime;
+        float m = data.allMileage;
+        float kmh = m / t / 50f * 3.6f;
+        int timeGold = (int)(3 * (int)(t / 60f) * kmh);
+        int distanceGold = (int)((m / 1000f) * kmh);
+        Assert.True(timeGold > 0 && distanceGold > 0);
+        Assert.Equal(((int)((t / 10f + m / 10f) * kmh)).ToString(), Level.Text("Score"));
+        Assert.Equal(timeGold.ToString(), Level.Text("TimeGold"));
+        Assert.Equal(distanceGold.ToString(), Level.Text("DistanceGold"));
+        int all = timeGold + distanceGold + task.award;
+        Assert.Equal(all.ToString(), Level.Text("AllGold"));
+        Assert.Equal(all, GameData.Instance().goldSystem.AllGoldCount);
+        Play.Do("frames 120");
+        Assert.Equal(all, GameData.Instance().goldSystem.AllGoldCount);
+    }
+
+    [Fact]
+    public void Job22_ReviveGold_NeedsMoreThan50ElseNoticePausesCountdown()
+    {
+        Crashed(50);
+        Play.Do("click ReviveGoldButton", "frames 1");
+        Assert.True(Level.Shown("GoldNoticePanel"));
+        float stopped = Countdown();
+        Play.Do("frames 60");
+        Assert.Equal(stopped, Countdown());
+        Play.Do("click CloseButton", "frames 60");
+        Assert.True(Countdown() > stopped + 0.05f);
+        Assert.Equal(50, GameData.Instance().goldSystem.AllGoldCount);
+
+        GameData.Instance().goldSystem.AddGold(1);
+        Play.Do("click ReviveGoldButton", "frames 10");
+        Assert.True(CarGameManager.instance.IsGameActive());
+        Assert.Equal(1, GameData.Instance().goldSystem.AllGoldCount);
+    }
+
+    [Fact]
+    public void Job22_ReviveVideo_NotWatchedRestartsCountdownThatEndsTheTask()
+    {
+        Crashed(0);
+        Play.Do("frames 300");
+        Assert.True(Countdown() > 0.4f);
+        Play.Do("click VideoButton", "frames 2");
+        Assert.True(Countdown() < 0.05f);
+        Play.Do("frames 540");
+        Assert.True(Level.Shown("RevivePanel"));
+        Play.Do("frames 80");
+        string screen = Play.Screen();
+        Assert.Contains("GameOverPanel/Account: \"Your car crashed\"", screen);
+        Assert.Contains("TaskOverImage: image task_failed", screen);
+    }
+
+    [Fact]
+    public void Job22_FreeRevive_ResumesWithoutGold()
+    {
+        CarPlayerController car = Crashed(100);
+        Play.Find<ReviveUIManager>().OnReviveByVedio(true);
+        Play.Do("frames 10");
+        Assert.True(CarGameManager.instance.IsGameActive());
+        Assert.Equal(50, car.LifeValue);
+        Assert.Equal(100, GameData.Instance().goldSystem.AllGoldCount);
+        Assert.Contains("InGamePanel/PauseButton", Play.Screen());
+    }
+
+    [Fact]
+    public void Job24_SoundSwitchOff_SilencesButtonsAndEffects()
+    {
+        Level.Fresh();
+        GameData.Instance().systemProperty.IsSoundOpen = false;
+        Level.Load();
+        Play.Do("click StartButton", "frames 2");
+        LevelDataManager data = CarGameManager.instance.levelDataManager;
+        data.AddUseTime(TaskPanelUIManager.instance.task.time + 1);
+        Play.Do("frames 2");
+        string screen = Play.Screen();
+        Assert.Contains("GameOverPanel", screen);
+        Assert.DoesNotContain("plays", screen);
+    }
+
+    [Fact]
+    public void Job25_RunnerBrake_SlowsCarBackTowardItsLowSpeed()
+    {
+        Level.Fresh();
+        GameData.Instance().gameModeController.CarGameModeType = GameModeType.EndlessMode;
+        Level.Load("GameTest");
+        Play.Go("Runner").SetActive(true);
+        CarController car = CarController.instance;
+        car.Init();
+        Play.Do("click StartButton");
+        car.StartGame();
+        Play.Do("touch 1088 192 1", "frames 120", "release 1", "frames 1");
+        float fast = car.CarRunSpeed;
+        // Brake and throttle together: the brake wins.
+        Play.Do("touch 944 144", "touch 1088 192 1", "frames 60");
+        Assert.True(car.CarRunSpeed < fast - 3);
+        Assert.True(car.CarRunSpeed > 25);
+    }
+}
