@@ -159,7 +159,7 @@ public static class Program
             {
                 s.AppendLine("  " + Path(go) + ": image " + image.sprite.name);
             }
-            foreach (AudioSource audio in go.GetComponents<AudioSource>())
+            foreach (AudioSource audio in go.GetComponents<AudioSource>().Where(a => a.isPlaying))
             {
                 foreach (string clip in audio.NowPlaying())
                 {

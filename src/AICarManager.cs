@@ -139,7 +139,7 @@ public class AICarManager : MonoBehaviour
     public AICarController ObjectFromPool(int _localIndex, Vector3 _position, Quaternion _rotation)
     {
 
-        if (_localIndex < 0 || _localIndex > aiCarObjects.Length)
+        if (_localIndex < 0 || _localIndex >= aiCarObjects.Length)
         {
             Debug.LogError("索引越界~请仔细查看一下传入的索引");
             return null;

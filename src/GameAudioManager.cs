@@ -74,15 +74,15 @@ public class GameAudioManager : MonoBehaviour
 
     public void PauseSoundEffect(bool Pause)
     {
+        // Acts on the source that PlaySoundEffect used last.
+        int lastSoundEffectsAudioIndex = (nextSoundEffectsAudioIndex + 1) % soundEffectsAudio.Length;
         if (Pause)
         {
-            // Acts on the source at nextSoundEffectsAudioIndex, which is the one the next
-            // PlaySoundEffect call will take.
-            soundEffectsAudio[nextSoundEffectsAudioIndex].Pause();
+            soundEffectsAudio[lastSoundEffectsAudioIndex].Pause();
         }
         if (!Pause)
         {
-            soundEffectsAudio[nextSoundEffectsAudioIndex].Play();
+            soundEffectsAudio[lastSoundEffectsAudioIndex].Play();
         }
     }
 }

@@ -27,6 +27,7 @@ public class FrontJobTests
             Assert.Equal("JP", Localization.language);
             Play.Restart();
             Assert.False(GameData.Instance().isFirstRun);
+            Assert.Equal(SystemLanguage.JP, GameData.Instance().systemProperty.Language);
         }
         finally
         {

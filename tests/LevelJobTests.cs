@@ -37,6 +37,12 @@ public static class Level
         car.TriggedResetPositionTrigger(new Vector3(x, 0, z), Quaternion.Euler(0, heading, 0));
     }
 
+    // The first crossing, 200 to 500 m down the road: the one the navigation announces.
+    public static RoadCrossing Crossing()
+    {
+        return Object.FindObjectsOfType<RoadCrossing>().First(c => c.transform.position.z == 350);
+    }
+
     public static string Text(string name)
     {
         return Play.Go(name).GetComponent<Text>().text;
@@ -110,7 +116,7 @@ public class LevelJobTests
         Assert.Matches("^[\u4e00-\u9fff]+$", Level.Text("Hint0"));
 
         // 120 m before the crossing's exit, which the navigation says to take.
-        Play.Find<RoadCrossing>().shouldTurnDirection = ShouldTurnDirection.TurnRight;
+        Level.Crossing().shouldTurnDirection = ShouldTurnDirection.TurnRight;
         Level.Put(car, 4, 230);
         Play.Do("frames 2");
         string screen = Play.Screen();
@@ -125,7 +131,7 @@ public class LevelJobTests
     public void Job16_Crossing_WrongExitTurnsRoadAndFailsTask()
     {
         CarPlayerController car = Level.Start();
-        Play.Find<RoadCrossing>().shouldTurnDirection = ShouldTurnDirection.GoStraight;
+        Level.Crossing().shouldTurnDirection = ShouldTurnDirection.GoStraight;
         Assert.DoesNotContain(Object.FindObjectsOfType<PlatformObject>(), p => p.transform.position.x > 100);
 
         // Into the right exit's trigger, against the navigation.
@@ -212,6 +218,11 @@ public class LevelJobTests
         Assert.Equal("9", Level.Text("RemainTime"));
         Assert.Contains("Main Camera: plays countdown", Play.Screen());
         Assert.True(Play.Go("TimeImage").GetComponent<Image>().color.g < 0.1f);
+        // A pause silences the countdown and a resume brings it back.
+        Play.Do("click PauseButton", "frames 1");
+        Assert.DoesNotContain("plays countdown", Play.Screen());
+        Play.Do("click ResumeButton", "frames 1");
+        Assert.Contains("Main Camera: plays countdown", Play.Screen());
 
         Play.Do("frames 600");
         string screen = Play.Screen();

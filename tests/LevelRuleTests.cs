@@ -40,6 +40,39 @@ public class LevelRuleTests
     }
 
     [Fact]
+    public void Job14_BrakeHeld_HandbrakeThenStopThenSlowReverse()
+    {
+        CarPlayerController car = Level.Start();
+        RCC_CarControllerV3 rcc = car.GetComponent<RCC_CarControllerV3>();
+        Play.Do("frames 60", "touch 944 144", "frames 2");
+        Assert.Equal(1, rcc.handbrakeInput);
+        Assert.Equal(0, rcc.brakeInput);
+        // Stopped, the brake puts the car in reverse, where it brakes only at 0.4.
+        Play.Do("frames 120");
+        Assert.Equal(-1, rcc.direction);
+        Assert.Equal(0.4f, rcc.brakeInput);
+        Assert.InRange(rcc.speed, 1, 12.01f);
+    }
+
+    [Fact]
+    public void Job15_Navigation_NearPromptUnder15mHiddenUnder10m()
+    {
+        CarPlayerController car = Level.Start();
+        Level.Crossing().shouldTurnDirection = ShouldTurnDirection.TurnRight;
+        Transform navigation = Play.Go("Navigation").transform;
+        Level.Put(car, 4, 230);
+        Play.Do("frames 40");
+        Assert.Contains("Navigation: plays navigation_en2", Play.Screen());
+        Level.Put(car, 4, 338);
+        Play.Do("frames 1");
+        Assert.Contains("Navigation: plays navigation_en5", Play.Screen());
+        Assert.Equal(Vector3.one, navigation.localScale);
+        Level.Put(car, 4, 345);
+        Play.Do("frames 1");
+        Assert.Equal(Vector3.zero, navigation.localScale);
+    }
+
+    [Fact]
     public void Job15_WrongWay_PutBackWhereItTurnedAfter7Seconds()
     {
         CarPlayerController car = Level.Start();
@@ -52,18 +85,23 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job15_TrafficLightWarning_OncePerCrossingThenHidesAfter3Seconds()
+    public void Job15_TrafficLightWarning_3SecondsPerCrossingRepeatsIgnored()
     {
         Level.Start();
-        PlatformObject crossing = Play.Find<RoadCrossing>().GetComponent<PlatformObject>();
+        PlatformObject crossing = Level.Crossing().GetComponent<PlatformObject>();
         crossing.GetComponentInChildren<TrafficLights>().lightType = TrafficLightType.TurnLeft;
         Text warning = Play.Go("TrafficLightWarning").GetComponent<Text>();
         CarGameManager.instance.OnStraightHaveTrafficLight(crossing);
         Assert.True(warning.enabled);
         Assert.Equal("前方路口左转", warning.text);
-        // The same crossing again does not start the 3 s over.
+        // Told again while shown: ignored, so it neither stays longer nor leaves a second timer behind.
         Play.Do("frames 120");
         CarGameManager.instance.OnStraightHaveTrafficLight(crossing);
+        Play.Do("frames 70");
+        Assert.False(warning.enabled);
+        CarGameManager.instance.OnStraightHaveTrafficLight(crossing);
+        Play.Do("frames 120");
+        Assert.True(warning.enabled);
         Play.Do("frames 70");
         Assert.False(warning.enabled);
     }
@@ -72,12 +110,12 @@ public class LevelRuleTests
     public void Job16_EdgeTriggers_PutCarBackOnTheRoad()
     {
         CarPlayerController car = Level.Start();
-        // Off the right edge: back into the lane at the piece's reset point.
+        // Off the right edge: back into the lane at the piece's reset point (its middle).
         Level.Put(car, 10, 60);
         Play.Do("frames 2");
         Assert.True(Vector3.Distance(car.transform.position, new Vector3(4, 0, 100)) < 1);
 
-        // Off the left edge facing out: turned back along the road, 10 m in from the shoulder.
+        // Off the left edge facing out: turned along the road, 10 m in from the shoulder's middle.
         Level.Put(car, -10, 60, 270);
         Play.Do("frames 2");
         Assert.True(Vector3.Distance(car.transform.position, new Vector3(0, 0, 100)) < 1);
@@ -85,18 +123,37 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job17_SpawnBand_OnlyPointsBetween80And110AheadGetCars()
+    public void Job16_ExitAsNavigated_TurnsRoadTaskGoesOn()
+    {
+        CarPlayerController car = Level.Start();
+        Level.Crossing().shouldTurnDirection = ShouldTurnDirection.TurnRight;
+        Level.Put(car, 11, 350, 90);
+        Play.Do("frames 30");
+        Assert.Contains(Object.FindObjectsOfType<PlatformObject>(), p => p.transform.position.x > 100);
+        Assert.True(CarGameManager.instance.IsGameActive());
+        Assert.False(CarGameManager.instance.IsGamePaused());
+        Assert.Contains("InGamePanel/PauseButton", Play.Screen());
+    }
+
+    [Fact]
+    public void Job17_SpawnBand_PointsFill80To110AwayUnlessPassed()
     {
         CarPlayerController car = Level.Start();
         // The points at z 120 (75 ahead) and z 190 (145 ahead) are out of the band.
         Level.Put(car, 4, 45);
         Play.Do("frames 2");
         Assert.Empty(AICarManager.instance.runningAICar);
-        // Now z 190 is 105 ahead; z 120, passed unfilled, stays empty.
         Level.Put(car, 4, 85);
         Play.Do("frames 2");
         AICarController traffic = Assert.Single(AICarManager.instance.runningAICar);
         Assert.InRange(traffic.transform.position.z, 189, 192);
+
+        // On the crossing, the point at z 300 once passed within 80 m stays empty when it is 90 m behind.
+        Level.Put(car, 4, 230);
+        Play.Do("frames 2");
+        Level.Put(car, 4, 390);
+        Play.Do("frames 2");
+        Assert.Empty(AICarManager.instance.runningAICar);
     }
 
     [Fact]
@@ -120,6 +177,7 @@ public class LevelRuleTests
         Assert.NotSame(first, other);
         Assert.Equal(2, traffic.runningAICar.Count);
         Assert.Null(traffic.ObjectFromPool(-1, place, Quaternion.identity));
+        Assert.Null(traffic.ObjectFromPool(3, place, Quaternion.identity));
     }
 
     [Fact]

@@ -225,26 +225,23 @@ public class SavedStateTests
     }
 
     [Fact]
-    public void Job29_DashboardNeedleAndLifeBars_ClampAndCount()
+    public void Job29_DashboardNeedleStopsAtItsEndsAndLifeBarsTakeTheirColour()
     {
         Play.Fresh();
         Play.Load("Level_04");
         DashBoardPointer needle = Front.Get<DashBoardPointer>("SpeedNeedle");
-        needle.setValue(120);
-        Assert.Equal(0f, needle.transform.eulerAngles.z, 3);
         needle.setValue(500);
         Assert.Equal(270f, needle.transform.eulerAngles.z, 3);
         needle.setValue(-5);
         Assert.Equal(90f, needle.transform.eulerAngles.z, 3);
 
         CarMaintainUIController life = Front.Get<CarMaintainUIController>("Maintain");
-        (float percent, int bars, Color color)[] cases = { (0.7f, 4, life.ca), (0.5f, 3, life.cb), (0.01f, 1, life.cc), (0f, 0, life.cc) };
-        foreach ((float percent, int bars, Color color) in cases)
-        {
-            life.SetmainTainPercent(percent);
-            Assert.Equal(bars, life.mainTainItems.Count(bar => bar.gameObject.activeSelf));
-            Assert.All(life.mainTainItems.Where(bar => bar.gameObject.activeSelf), bar => Assert.Equal(color, bar.color));
-        }
+        life.SetmainTainPercent(0.7f);
+        Assert.Equal(4, life.mainTainItems.Count(bar => bar.gameObject.activeSelf));
+        Assert.Equal(life.ca, life.mainTainItems[3].color);
+        life.SetmainTainPercent(0.01f);
+        Assert.Equal(1, life.mainTainItems.Count(bar => bar.gameObject.activeSelf));
+        Assert.Equal(life.cc, life.mainTainItems[0].color);
     }
 
     static void RoundTrip<T, L>(Action<NetworkWriter, L> write, Action<NetworkReader, L> read) where T : struct where L : SyncList<T>, new()

@@ -70,6 +70,7 @@ namespace XQPlugins
                 if (GameData.Instance().isFirstRun)
                 {
                     GameData.Instance().systemProperty.Language = getAppLanguage();
+                    GameData.Instance().SaveSystemProperty();
 
                     GameData.Instance().setFirstRun(false);
                 }

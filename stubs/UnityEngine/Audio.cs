@@ -22,7 +22,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool mute { get; set; }
         public bool loop { get; set; }
-        public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
 
         // One-shots under way, with their start on this source's own clock (which stops while paused).
