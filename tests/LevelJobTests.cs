@@ -31,6 +31,21 @@ public static class Level
         return car;
     }
 
+    // The endless-runner car in GameTest, started as the runner kit's manager would (nothing in
+    // the game calls Init or StartGame); endless mode, so no task ends the round.
+    public static CarController Runner()
+    {
+        Fresh();
+        GameData.Instance().gameModeController.CarGameModeType = GameModeType.EndlessMode;
+        Load("GameTest");
+        Play.Go("Runner").SetActive(true);
+        CarController car = CarController.instance;
+        car.Init();
+        Play.Do("click StartButton");
+        car.StartGame();
+        return car;
+    }
+
     // The player's car put somewhere by the game's own reset call (it stops there).
     public static void Put(CarPlayerController car, float x, float z, float heading = 0)
     {
@@ -320,14 +335,7 @@ public class LevelJobTests
     [Fact]
     public void Job25_RunnerCar_ThrottleTiltAndWallEndsRun()
     {
-        Level.Fresh();
-        GameData.Instance().gameModeController.CarGameModeType = GameModeType.EndlessMode;
-        Level.Load("GameTest");
-        Play.Go("Runner").SetActive(true);
-        CarController car = CarController.instance;
-        car.Init();
-        Play.Do("click StartButton");
-        car.StartGame();
+        CarController car = Level.Runner();
         InfiniteObjectGenerator road = InfiniteObjectGenerator.instance;
         Transform world = Play.Go("InfiniteObjects").transform;
         Transform rim = car.GetComponentInChildren<CarEngineController>().frontTire[0].GetChild(0);

@@ -353,14 +353,7 @@ public class LevelRuleTests
     [Fact]
     public void Job25_RunnerBrake_SlowsCarBackTowardItsLowSpeed()
     {
-        Level.Fresh();
-        GameData.Instance().gameModeController.CarGameModeType = GameModeType.EndlessMode;
-        Level.Load("GameTest");
-        Play.Go("Runner").SetActive(true);
-        CarController car = CarController.instance;
-        car.Init();
-        Play.Do("click StartButton");
-        car.StartGame();
+        CarController car = Level.Runner();
         Play.Do("touch 1088 192 1", "frames 120", "release 1", "frames 1");
         float fast = car.CarRunSpeed;
         // Brake and throttle together: the brake wins.
