@@ -8,14 +8,6 @@ using Xunit;
 // A level as the player meets it: the host's 1280x720 screen and no finger left down by an earlier test.
 public static class Level
 {
-    public static void Fresh()
-    {
-        Play.Fresh();
-        Screen.width = 1280;
-        Screen.height = 720;
-        Input.ClearTouches();
-    }
-
     public static CarPlayerController Load(string scene = "Level_07")
     {
         Play.Load(scene);
@@ -25,7 +17,7 @@ public static class Level
     // A fresh install in the level, the start button pressed.
     public static CarPlayerController Start()
     {
-        Fresh();
+        Play.Fresh();
         CarPlayerController car = Load();
         Play.Do("click StartButton", "frames 10");
         return car;
@@ -35,7 +27,7 @@ public static class Level
     // the game calls Init or StartGame); endless mode, so no task ends the round.
     public static CarController Runner()
     {
-        Fresh();
+        Play.Fresh();
         GameData.Instance().gameModeController.CarGameModeType = GameModeType.EndlessMode;
         Load("GameTest");
         Play.Go("Runner").SetActive(true);
@@ -74,7 +66,7 @@ public class LevelJobTests
     [Fact]
     public void Job13_LevelStart_CurrentCarDrivesItselfUntilStart()
     {
-        Level.Fresh();
+        Play.Fresh();
         GameData.Instance().vehicleDataManager.CurrentVehicle = VehiclesEnum.Car3;
         CarPlayerController car = Level.Load();
         Assert.Equal("Car3(Clone)", car.name);
@@ -123,7 +115,7 @@ public class LevelJobTests
     [Fact]
     public void Job15_RoadAwareness_NavigationAheadInTheChosenLanguage()
     {
-        Level.Fresh();
+        Play.Fresh();
         GameData.Instance().systemProperty.Language = SystemLanguage.CN;
         CarPlayerController car = Level.Load();
         Play.Do("click StartButton", "frames 10");
@@ -215,7 +207,7 @@ public class LevelJobTests
     [Fact]
     public void Job20_TaskMode_CountsDownWarnsAndTimesOut()
     {
-        Level.Fresh();
+        Play.Fresh();
         Level.Load();
         Task task = TaskPanelUIManager.instance.task;
         Assert.Equal(task.distance.ToString(), Level.Text("Distance"));
@@ -274,7 +266,7 @@ public class LevelJobTests
     [Fact]
     public void Job22_Revive_WithGoldAfterCrash()
     {
-        Level.Fresh();
+        Play.Fresh();
         GameData.Instance().goldSystem.AddGold(100);
         CarPlayerController car = Level.Load();
         // A hit that costs all the life, past the first 4 s in which hits cost nothing.

@@ -10,7 +10,7 @@ public class LevelRuleTests
     // Starts a round and crashes it for good (past the first 4 s, in which hits cost nothing): the revive screen.
     static CarPlayerController Crashed(int gold)
     {
-        Level.Fresh();
+        Play.Fresh();
         GameData.Instance().goldSystem.AddGold(gold);
         CarPlayerController car = Level.Load();
         Play.Do("click StartButton", "frames 250");
@@ -28,7 +28,7 @@ public class LevelRuleTests
     [Fact]
     public void Job14_SteerAngle_FallsFrom30To10AsSpeedRises()
     {
-        Level.Fresh();
+        Play.Fresh();
         RCC_CarControllerV3 car = Level.Load().GetComponent<RCC_CarControllerV3>();
         Assert.Equal(30, car.steerAngle);
         Play.Do("frames 20");
@@ -338,7 +338,7 @@ public class LevelRuleTests
     [Fact]
     public void Job24_SoundSwitchOff_SilencesButtonsAndEffects()
     {
-        Level.Fresh();
+        Play.Fresh();
         GameData.Instance().systemProperty.IsSoundOpen = false;
         Level.Load();
         Play.Do("click StartButton", "frames 2");

@@ -26,6 +26,9 @@ public static class Play
             Directory.Delete(data, true);
         }
         Directory.CreateDirectory(data);
+        UnityEngine.Screen.width = 1280;
+        UnityEngine.Screen.height = 720;
+        Input.ClearTouches();
         Restart();
     }
 
