@@ -14,7 +14,7 @@ public static class Program
     {
         Console.OutputEncoding = Encoding.UTF8;
         string data = args.Length > 0 ? args[0] : System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".drive-game");
-        Start(data);
+        Start(data, args.Length > 1 ? args[1] : "AppStart");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -30,14 +30,14 @@ public static class Program
         }
     }
 
-    public static void Start(string dataPath)
+    public static void Start(string dataPath, string scene)
     {
         Directory.CreateDirectory(dataPath);
         Application.persistentDataPath = dataPath;
         Screen.width = 1280;
         Screen.height = 720;
         Scenes.Register();
-        SceneManager.LoadScene("AppStart");
+        SceneManager.LoadScene(scene);
         Engine.Step();
     }
 
