@@ -56,7 +56,7 @@ public class FrontJobTests
     public void Job03_SceneSwitches_AppCoverToGameTestAndBack()
     {
         Play.Fresh();
-        Play.Load("AppCover");
+        Program.Start(Play.data, "AppCover");
         Assert.True(Play.Go("GameCanvas").activeSelf);
         Assert.False(Play.Go("AppCanvas").activeSelf);
         Play.Do("click PlayButton", "frames 130");
@@ -105,10 +105,21 @@ public class FrontJobTests
     }
 
     [Fact]
+    public void Job03_SceneSwitches_RestartReloadsTheLevelBeingPlayed()
+    {
+        Play.Fresh();
+        Play.Load("MainScene");
+        Play.Do("frames 1", "click CarportButton", "frames 130", "click NextButton", "click NextButton", "frames 130");
+        Assert.Contains("scene Level_07", Play.Screen());
+        Play.Do("frames 1", "click StartButton", "frames 240", "click PauseButton", "click RestartButton", "frames 130");
+        Assert.Contains("scene Level_07", Play.Screen());
+    }
+
+    [Fact]
     public void Job03_SceneSwitches_StartMenuExitAndGuiButtonReloadIt()
     {
         Play.Fresh();
-        Play.Load("StartMenu");
+        Program.Start(Play.data, "StartMenu");
         GameObject exit = Play.Go("ExitButton");
         Play.Do("touch " + (Screen.width - 70) + " " + (Screen.height - 70), "release", "frames 1");
         Assert.True(exit == null);

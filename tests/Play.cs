@@ -10,7 +10,7 @@ using Xunit;
 // Starts each test from a fresh engine and saved state, and plays typed lines as the host does.
 public static class Play
 {
-    static readonly string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "drive-game-tests-" + Environment.ProcessId);
+    public static readonly string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "drive-game-tests-" + Environment.ProcessId);
 
     static Play()
     {
