@@ -258,7 +258,8 @@ public static partial class Scenes
         center.carPropertyPanel.brakeSlider = Build.Slider("BrakeSlider", center.carPropertyPanel.gameObject);
         center.carLockedImageObj = Btn("CarLockButton", center.gameObject, null).gameObject.AddComponent<CarLockButton>();
         center.carLockedImageObj.needGoldCountText = Label("NeedGold", center.carLockedImageObj.gameObject, "");
-        Button unlock = Btn("UnlockButton", center.gameObject, plane.OnUnlockButtonClick);
+        // Shown only with a locked car, as CarLockButton.Init hides itself for an unlocked one.
+        Button unlock = Btn("UnlockButton", center.carLockedImageObj.gameObject, plane.OnUnlockButtonClick);
         unlock.onClick.AddPersistentListener(plane.RefrashUI);
 
         carportManager.m_ChoiseCarCenterManager = center;

@@ -224,6 +224,7 @@ public class MainPlaneUIManager : MonoBehaviour {
         {
             GameData.Instance().goldSystem.UseGold(needMoney);
             vehiclePro.UnLock();
+            GameData.Instance().SaveVehicleData();
         }else
         {
             Debug.LogError("提醒玩家金币不足");

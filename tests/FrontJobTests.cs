@@ -151,16 +151,20 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job04_GarageMenu_LockedCarDisablesNextAndUnlockButtonSpends()
+    public void Job04_GarageMenu_LockedCarDisablesNextAndUnlockButtonSpendsOnceAndSaves()
     {
-        Front.Garage(2500);
+        Front.Garage(4500);
         Play.Do("click CarportButton", "click PageDownButton", "click PageDownButton", "frames 1");
         Assert.Contains("NextButton: image next_disable", Play.Screen());
         Play.Do("click NextButton", "frames 1");
         Assert.False(Play.Go("GameModelLayer").activeSelf);
         Play.Do("click UnlockButton", "frames 130");
         Assert.Contains("NextButton: image next_enable", Play.Screen());
-        Assert.Contains("GoldNumber: \"500\"", Play.Screen());
+        Assert.Contains("GoldNumber: \"2500\"", Play.Screen());
+        Play.Do("click UnlockButton");
+        Play.Restart();
+        Assert.Equal(2500, GameData.Instance().goldSystem.AllGoldCount);
+        Assert.True(GameData.Instance().vehicleDataManager.vehicleProperty[2].isUnLocked);
     }
 
     [Fact]
