@@ -398,9 +398,8 @@ public class FrontJobTests
         Play.Fresh();
         Play.Load("MainScene");
         Play.Do("frames 1", "click RankButton", "frames 1");
-        Scrollbar bar = Front.Get<Scrollbar>("RankScrollbar");
-        Assert.Equal(0.4f, bar.size);
-        bar.value = 0.5f;
+        Assert.Contains("RankScrollbar: scrollbar 0 size 0.4\n", Play.Screen());
+        Play.Do("scroll RankScrollbar 0.5");
         Assert.Equal(300f, Play.Go("Content").transform.localPosition.y);
     }
 }

@@ -145,6 +145,7 @@ public class LevelJobTests
         Level.Put(car, 11, 350, 90);
         Play.Do("frames 2");
         Assert.Contains(Object.FindObjectsOfType<PlatformObject>(), p => p.transform.position.x > 100);
+        Play.Do("frames 90");
         string screen = Play.Screen();
         Assert.Contains("GameOverPanel/Account: \"You did not follow the navigation\"", screen);
         Assert.Contains("TaskOverImage: image task_failed", screen);
@@ -231,7 +232,7 @@ public class LevelJobTests
         Play.Do("click ResumeButton", "frames 1");
         Assert.Contains("Main Camera: plays countdown", Play.Screen());
 
-        Play.Do("frames 600");
+        Play.Do("frames 690");
         string screen = Play.Screen();
         Assert.Contains("GameOverPanel/Account: \"Time is up\"", screen);
         Assert.Contains("TaskOverImage: image task_failed", screen);

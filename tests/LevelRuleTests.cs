@@ -70,6 +70,7 @@ public class LevelRuleTests
         Level.Put(car, 4, 345);
         Play.Do("frames 1");
         Assert.Equal(Vector3.zero, navigation.localScale);
+        Assert.DoesNotContain("Navigation/Hint", Play.Screen());
     }
 
     [Fact]
@@ -253,6 +254,7 @@ public class LevelRuleTests
         Assert.False(CarGameManager.instance.IsGamePaused());
         panel.UpdateData(task.distance, task.time - 0.5f, 0);
         Assert.True(panel.isTaskOK);
+        Play.Do("frames 90");
         Assert.Contains("TaskOverImage: image task_done", Play.Screen());
 
         Level.Start();
@@ -317,7 +319,7 @@ public class LevelRuleTests
         Assert.True(Countdown() < 0.05f);
         Play.Do("frames 540");
         Assert.True(Level.Shown("RevivePanel"));
-        Play.Do("frames 80");
+        Play.Do("frames 170");
         string screen = Play.Screen();
         Assert.Contains("GameOverPanel/Account: \"Your car crashed\"", screen);
         Assert.Contains("TaskOverImage: image task_failed", screen);
