@@ -71,6 +71,9 @@ public static class Program
                 Engine.Step();
                 Input.SetMouseButton(0, false);
                 break;
+            case "tilt":
+                Input.acceleration = new Vector3(float.Parse(w[1]), 0, 0);
+                break;
             case "key":
                 Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true));
                 Engine.Step();
@@ -79,7 +82,7 @@ public static class Program
                 Console.Write(Screenshot());
                 break;
             default:
-                Console.WriteLine("commands: frames N | click NAME | touch X Y [F] | drag X Y [F] | release [F] | tap X Y | key K | print");
+                Console.WriteLine("commands: frames N | click NAME | touch X Y [F] | drag X Y [F] | release [F] | tap X Y | key K | tilt X | print");
                 break;
         }
     }

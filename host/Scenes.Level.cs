@@ -17,8 +17,8 @@ public static partial class Scenes
         LevelScene.Make();
     }
 
-    // A level with the test labels, the way to the app cover, and the endless-runner rig (kept inactive: whoever
-    // runs it activates "Runner" and calls CarController.Init and StartGame before the next frame).
+    // A level with the test labels, the way to the app cover, and the endless-runner rig, whose LevelTextGameManager
+    // starts the runner car with the level's Start button (the rig is made inactive and woken once filled in).
     static void GameTest()
     {
         InfiniteObjectGenerator generator = LevelScene.Make();
@@ -62,6 +62,7 @@ public static partial class Scenes
         turnBox.isTrigger = true;
         turnBox.center = new Vector3(0, 1, 0);
         turnBox.size = new Vector3(16, 2, 2);
+        runner.SetActive(true);
     }
 
     static class LevelScene

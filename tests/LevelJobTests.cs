@@ -1,5 +1,4 @@
 using System.Linq;
-using InfiniteRunner.InfiniteGenerator;
 using InfiniteRunner.InfiniteObjects;
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,19 +22,15 @@ public static class Level
         return car;
     }
 
-    // The endless-runner car in GameTest, started as the runner kit's manager would (nothing in
-    // the game calls Init or StartGame); endless mode, so no task ends the round.
+    // The endless-runner car in GameTest from the app cover, the phone held level, the level's
+    // Start button pressed; free mode, so no task ends the round.
     public static CarController Runner()
     {
         Play.Fresh();
-        GameData.Instance().gameModeController.CarGameModeType = GameModeType.EndlessMode;
-        Load("GameTest");
-        Play.Go("Runner").SetActive(true);
-        CarController car = CarController.instance;
-        car.Init();
-        Play.Do("click StartButton");
-        car.StartGame();
-        return car;
+        GameData.Instance().gameModeController.CarGameModeType = GameModeType.FreeMode;
+        Play.Load("AppCover");
+        Play.Do("tilt 0", "click PlayButton", "frames 130", "click StartButton");
+        return CarController.instance;
     }
 
     // The player's car put somewhere by the game's own reset call (it stops there).
@@ -325,31 +320,28 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void Job25_RunnerCar_ThrottleTiltAndWallEndsRun()
+    public void Job25_RunnerCar_ThrottleTiltTurnAndWallEndsRun()
     {
         CarController car = Level.Runner();
-        InfiniteObjectGenerator road = InfiniteObjectGenerator.instance;
         Transform world = Play.Go("InfiniteObjects").transform;
         Transform rim = car.GetComponentInChildren<CarEngineController>().frontTire[0].GetChild(0);
         Quaternion rimStart = rim.localRotation;
 
-        // Throttle held: the car speeds up and the world comes towards it; a tilt left slides it one lane over.
-        Play.Do("touch 1088 192 1");
-        for (int i = 0; i < 120; i++)
-        {
-            car.InputAccelerationX(-0.25f);
-            road.UpdatePlayerPositionAndDirection();
-            Play.Do("frames 1");
-        }
+        // Throttle held: the car speeds up and the world comes towards it; a tilt right slides it one lane over.
+        Play.Do("touch 1088 192 1", "tilt 0.25", "frames 120", "tilt 0");
         Assert.True(car.CarRunSpeed > 40);
         Assert.True(world.position.z < -20);
-        Assert.Equal(4, world.position.x, 1);
+        Assert.Equal(-4, world.position.x, 1);
         Assert.NotEqual(rimStart, rim.localRotation);
 
-        // On down the left lane until a wall is ahead: the run ends and the revive screen comes.
+        // On to the crossing: full tilt turns the car and the road right; a tilt left takes it a lane over.
+        Play.Do("frames 838", "tilt 1", "frames 30", "tilt -0.25", "frames 60", "tilt 0");
+        Assert.Equal(90, car.transform.eulerAngles.y, 0);
+        Assert.True(world.position.x < -30);
+
+        // On down the left lane of the new road until a wall is ahead: the run ends and the revive screen comes.
         for (int i = 0; i < 3000 && CarGameManager.instance.IsGameActive(); i++)
         {
-            road.UpdatePlayerPositionAndDirection();
             Play.Do("frames 1");
         }
         Assert.False(CarGameManager.instance.IsGameActive());

@@ -123,6 +123,12 @@ namespace InfiniteRunner.InfiniteGenerator
                 }
                 triggerTransform = null;
             }
+            KeepRun();
+        }
+
+        // Takes back the pieces far behind the player and lays the road on ahead of it.
+        void KeepRun()
+        {
             Vector3 player = PlayerPosition();
             while (run.Count > 1 && Vector3.Distance(run[0].platform.transform.position, player) > removeDistance + Reach(run[0].platform))
             {
@@ -187,10 +193,12 @@ namespace InfiniteRunner.InfiniteGenerator
             moveDirection = direction;
         }
 
-        // The player moves by distance along the move direction: every laid object moves the other way.
+        // The player moves by distance along the move direction: every laid object moves the other way, and the road
+        // is kept laid ahead of the player and taken back behind.
         public void MoveObjects(float distance)
         {
             holder.position -= moveDirection * distance;
+            KeepRun();
         }
 
         void Lay(PlatformObject prefab, bool withObstacle)

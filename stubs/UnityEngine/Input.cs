@@ -42,6 +42,9 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; set; }
 
+        // The phone's tilt, held until the host sets another.
+        public static Vector3 acceleration { get; set; }
+
         public static int touchCount
         {
             get { return touchList.Count; }
