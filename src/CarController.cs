@@ -391,6 +391,7 @@ public partial class CarController : MonoBehaviour
                 if (!isShowTrafficLightWarning)
                 {
                     isShowTrafficLightWarning = true;
+                    gameManager.OnStraightHaveTrafficLight(crossroad);
                 }
                 var roadCrossing = crossroad.gameObject.GetComponent<RoadCrossing>();
                 if (roadCrossing)

@@ -397,6 +397,11 @@ public class CarPlayerController : MonoBehaviour
                 }
                 if (distance <= 350 && distance >= 10)
                 {
+                    if (!isShowTrafficLightWarning)
+                    {
+                        isShowTrafficLightWarning = true;
+                        gameManager.OnStraightHaveTrafficLight(crossRoad);
+                    }
                     if (junction)
                     {
                         GameUIManager.instance.ShowNavigation(junction, distance);

@@ -85,25 +85,26 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job15_TrafficLightWarning_3SecondsPerCrossingRepeatsIgnored()
+    public void Job15_TrafficLightWarning_3SecondsOncePerApproach()
     {
-        Level.Start();
-        PlatformObject crossing = Level.Crossing().GetComponent<PlatformObject>();
-        crossing.GetComponentInChildren<TrafficLights>().lightType = TrafficLightType.TurnLeft;
+        CarPlayerController car = Level.Start();
+        Level.Crossing().GetComponentInChildren<TrafficLights>().lightType = TrafficLightType.TurnLeft;
         Text warning = Play.Go("TrafficLightWarning").GetComponent<Text>();
-        CarGameManager.instance.OnStraightHaveTrafficLight(crossing);
+        // Onto the crossing towards its turn: the light's way shows for 3 s and not again on the way in.
+        Level.Put(car, 4, 230);
+        Play.Do("frames 1");
         Assert.True(warning.enabled);
         Assert.Equal("前方路口左转", warning.text);
-        // Told again while shown: ignored, so it neither stays longer nor leaves a second timer behind.
-        Play.Do("frames 120");
-        CarGameManager.instance.OnStraightHaveTrafficLight(crossing);
-        Play.Do("frames 70");
-        Assert.False(warning.enabled);
-        CarGameManager.instance.OnStraightHaveTrafficLight(crossing);
-        Play.Do("frames 120");
+        Play.Do("frames 170");
         Assert.True(warning.enabled);
-        Play.Do("frames 70");
+        Play.Do("frames 20");
         Assert.False(warning.enabled);
+        // Back before the crossing and towards it again: a new approach, a new warning.
+        Level.Put(car, 4, 150);
+        Play.Do("frames 1");
+        Level.Put(car, 4, 230);
+        Play.Do("frames 1");
+        Assert.True(warning.enabled);
     }
 
     [Fact]
