@@ -28,7 +28,7 @@ public static class Level
     {
         Play.Fresh();
         GameData.Instance().gameModeController.CarGameModeType = GameModeType.FreeMode;
-        Play.Load("AppCover");
+        Program.Start(Play.data, "AppCover");
         Play.Do("tilt 0", "click PlayButton", "frames 130", "click StartButton");
         return CarController.instance;
     }
