@@ -228,6 +228,7 @@ public class MainPlaneUIManager : MonoBehaviour {
         }else
         {
             Debug.LogError("提醒玩家金币不足");
+            ShowGoldBeShortUI(needMoney - GameData.Instance().goldSystem.AllGoldCount);
         }
     }
 

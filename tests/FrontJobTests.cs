@@ -270,19 +270,18 @@ public class FrontJobTests
     public void Job08_Store_GoldShortOpensStoreNoticeClosesAndHelpWindowHidesOnClick()
     {
         Front.Garage(0);
-        MainPlaneUIManager.Instance.ShowGoldBeShortUI(-300);
-        Play.Do("frames 15");
-        Assert.Contains("ShortGoldText: \"-300\"", Play.Screen());
+        Play.Do("click HelpButton");
+        Assert.Contains("HelpText", Play.Screen());
+        Play.Do("click HelpWindow");
+        Assert.DoesNotContain("HelpText", Play.Screen());
+        Play.Do("click CarportButton", "click PageDownButton", "click PageDownButton", "frames 1", "click UnlockButton", "frames 15");
+        Assert.Contains("ShortGoldText: \"-2000\"", Play.Screen());
         Play.Do("click GoStoreButton", "frames 15");
         Assert.True(Play.Go("GameStore").activeSelf);
         Assert.False(Play.Go("GoldBeShort").activeSelf);
         MainPlaneUIManager.Instance.ShowGoldNoticePanel();
         Play.Do("frames 15", "click GoldNoticeCloseButton", "frames 15");
         Assert.False(Play.Go("GoldNotice").activeSelf);
-        Play.Do("click HelpButton");
-        Assert.Contains("HelpText", Play.Screen());
-        Play.Do("click HelpWindow");
-        Assert.DoesNotContain("HelpText", Play.Screen());
     }
 
     [Fact]
