@@ -83,9 +83,9 @@ public static partial class Scenes
 
             InfiniteObjectGenerator generator = Build.Add<InfiniteObjectGenerator>("InfiniteObjectGenerator");
             PlatformObject straight = StraightRoad();
-            PlatformObject crossing = CrossingRoad();
+            PlatformObject crossing = CrossingRoad(false);
             generator.startupPlatforms = new PlatformObject[] { straight, crossing };
-            generator.platforms = new PlatformObject[] { straight, straight, crossing };
+            generator.platforms = new PlatformObject[] { straight, straight, crossing, CrossingRoad(true) };
             generator.horizonDistance = 500;
             generator.slotDistance = 4;
             Transform spawn = Build.Go("SpawnPoint").transform;
@@ -375,21 +375,23 @@ public static partial class Scenes
             platform.m_CurrentContainerPointManager = ContainerPoints(road, lanes, new float[] { 20, 90 }, new int[] { 3, 4 });
 
             // Off the left edge a car is turned back onto the road, off the right one it is put back in its lane.
-            ReverseShoulder(road, 200);
+            ReverseShoulder(road, 0, 200);
             RoadResetTrigger reset = Trigger("ResetTrigger", road, new Vector3(10, 0, 0), new Vector3(2, 2, 200)).AddComponent<RoadResetTrigger>();
             reset.positionTransform = Build.Go("ResetPoint", reset.gameObject).transform;
             reset.positionTransform.localPosition = new Vector3(-6, 0, 0);
             return piece;
         }
 
-        // 300 long with an exit to the right at its middle; the navigation announces it as the car comes.
-        static PlatformObject CrossingRoad()
+        // 300 long with an exit to the right at its middle, and on the bridge one to the left as well; the navigation
+        // announces it as the car comes.
+        static PlatformObject CrossingRoad(bool bridge)
         {
-            GameObject road = Engine.NewPrefab("CrossingRoad");
+            GameObject road = Engine.NewPrefab(bridge ? "BridgeRoad" : "CrossingRoad");
             PlatformObject piece = Piece(road, 16, 300);
             piece.rightTurn = true;
+            piece.leftTurn = bridge;
             RoadPlatform platform = road.AddComponent<RoadPlatform>();
-            platform.roadType = RoadType.MainExit;
+            platform.roadType = bridge ? RoadType.MainQiao : RoadType.MainExit;
             platform.threeHundred = Build.Go("Exit300", road).transform;
             platform.twoHundred = Build.Go("Exit200", road).transform;
             platform.oneHundred = Build.Go("Exit100", road).transform;
@@ -399,16 +401,20 @@ public static partial class Scenes
 
             // The turn triggers sit on the TurnTrigger layer facing their way out, which the runner car looks for.
             RoadCrossing crossing = road.AddComponent<RoadCrossing>();
-            crossing.crossingType = CrossingType.FreeWayExit;
-            crossing.centerTrigger = Trigger("CenterTrigger", road, new Vector3(-1, 0, 0), new Vector3(14, 2, 2));
-            crossing.rightTrigger = Trigger("RightTrigger", road, new Vector3(11, 0, 0), new Vector3(2, 2, 8));
-            crossing.centerTrigger.AddComponent<RoadTrigger>();
-            crossing.rightTrigger.AddComponent<RoadTrigger>();
-            crossing.centerTrigger.layer = LayerMask.NameToLayer("TurnTrigger");
-            crossing.rightTrigger.layer = LayerMask.NameToLayer("TurnTrigger");
-            crossing.rightTrigger.transform.localRotation = Quaternion.Euler(0, 90, 0);
-
-            ReverseShoulder(road, 300);
+            crossing.crossingType = bridge ? CrossingType.Qiao : CrossingType.FreeWayExit;
+            crossing.centerTrigger = TurnTrigger("CenterTrigger", road, bridge ? 0 : -1, new Vector3(bridge ? 12 : 14, 2, 2), 0);
+            crossing.rightTrigger = TurnTrigger("RightTrigger", road, 11, new Vector3(2, 2, 8), 90);
+            if (bridge)
+            {
+                // The left shoulder leaves the left exit open.
+                crossing.leftTrigger = TurnTrigger("LeftTrigger", road, -11, new Vector3(2, 2, 8), -90);
+                ReverseShoulder(road, -85, 130);
+                ReverseShoulder(road, 85, 130);
+            }
+            else
+            {
+                ReverseShoulder(road, 0, 300);
+            }
 
             GameObject light = Build.Go("TrafficLight", road);
             light.transform.localPosition = new Vector3(10, 5, -20);
@@ -420,9 +426,18 @@ public static partial class Scenes
             return piece;
         }
 
-        static void ReverseShoulder(GameObject road, float length)
+        static GameObject TurnTrigger(string name, GameObject road, float x, Vector3 size, float heading)
         {
-            Trigger("ReverseTrigger", road, new Vector3(-10, 0, 0), new Vector3(2, 2, length)).AddComponent<RoadTriggerReverse>().reverseDirection = ReverseDirection.ReverseRight;
+            GameObject trigger = Trigger(name, road, new Vector3(x, 0, 0), size);
+            trigger.AddComponent<RoadTrigger>();
+            trigger.layer = LayerMask.NameToLayer("TurnTrigger");
+            trigger.transform.localRotation = Quaternion.Euler(0, heading, 0);
+            return trigger;
+        }
+
+        static void ReverseShoulder(GameObject road, float z, float length)
+        {
+            Trigger("ReverseTrigger", road, new Vector3(-10, 0, z), new Vector3(2, 2, length)).AddComponent<RoadTriggerReverse>().reverseDirection = ReverseDirection.ReverseRight;
         }
 
         static TrafficLightTrigger LightTrigger(GameObject road, string name, float x, TrafficLightType direction)
@@ -513,7 +528,8 @@ public static partial class Scenes
         {
             GameObject car = Engine.NewPrefab(name);
             Body(car, "Player", new Vector3(0, 1, 0), new Vector3(2, 1.5f, 4.2f), false);
-            car.AddComponent<RCC_CarControllerV3>();
+            // Top speed at the dashboard's full scale.
+            car.AddComponent<RCC_CarControllerV3>().maxspeed = 240;
             car.AddComponent<RigidbodyPause>();
             car.AddComponent<VehicleAudio>();
             car.AddComponent<CarEngine>();

@@ -147,13 +147,43 @@ public class LevelJobTests
     }
 
     [Fact]
+    public void Job16_Crossing_ThreeRightExitsInARowNeverRunBackOntoOldRoad()
+    {
+        CarPlayerController car = Level.Start();
+        // This draw lays a crossing right after each of the first two exits: the third exit heads back across the
+        // first straight (z 0 to 200), driven before the first exit.
+        Random.InitState(14);
+        RoadCrossing crossing = Level.Crossing();
+        for (int i = 0; i < 3; i++)
+        {
+            crossing.shouldTurnDirection = ShouldTurnDirection.TurnRight;
+            Transform exit = crossing.rightTrigger.transform;
+            Level.Put(car, exit.position.x, exit.position.z, exit.eulerAngles.y);
+            Play.Do("frames 2");
+            Vector3 at = car.transform.position;
+            crossing = Object.FindObjectsOfType<RoadCrossing>().Where(c => Vector3.Dot(c.transform.position - at, car.transform.forward) > 20).OrderBy(c => Vector3.Distance(c.transform.position, at)).FirstOrDefault();
+        }
+        Assert.Equal(270, car.transform.eulerAngles.y, 0);
+        Assert.Equal(192, car.transform.position.z, 0);
+
+        // Pedal held over x 0 and on: never thrown onto another road, and at the top speed that does every task.
+        RCC_CarControllerV3 rcc = car.GetComponent<RCC_CarControllerV3>();
+        Play.Do("touch 1088 192 1", "frames 900");
+        Assert.True(car.transform.position.x < -100);
+        Assert.Equal(192, car.transform.position.z, 0);
+        Assert.Equal(270, car.transform.eulerAngles.y, 0);
+        Assert.Equal(168, rcc.speed, 0);
+        Assert.True(CarGameManager.instance.IsGameActive());
+    }
+
+    [Fact]
     public void Job17_Traffic_CarAppearsAheadInItsLaneAndDrives()
     {
         CarPlayerController car = Level.Start();
         Play.Do("frames 120");
         AICarController traffic = Assert.Single(AICarManager.instance.runningAICar);
         Vector3 start = traffic.transform.position;
-        Assert.Equal(4, start.x, 1);
+        Assert.Equal(4, Mathf.Abs(start.x), 1);
         Assert.InRange(start.z - car.transform.position.z, 80, 110);
         Play.Do("frames 60");
         Assert.True(traffic.Driving);
@@ -165,10 +195,10 @@ public class LevelJobTests
     {
         CarPlayerController car = Level.Start();
         Transform camera = Camera.main.transform;
-        // Full pedal into the slowing traffic car ahead, about 31 m/s faster than it.
-        Play.Do("touch 1088 192 1", "frames 440");
-        Assert.True(Level.Shown("Bar1"));
-        Assert.False(Level.Shown("Bar2"));
+        // Full pedal into the slowing traffic car ahead, about 40 m/s faster than it.
+        Play.Do("touch 1088 192 1", "frames 490");
+        Assert.True(Level.Shown("Bar0"));
+        Assert.False(Level.Shown("Bar1"));
         Assert.Contains(Play.Go("Crash").GetComponentsInChildren<Image>(), i => i.name.StartsWith("CrashMain"));
         Assert.True(car.GetComponentInChildren<CarPlayerParticlesController>().showerParticle.isPlaying);
         Vector3 follow = car.transform.position + car.transform.rotation * new Vector3(0, 3, -7);

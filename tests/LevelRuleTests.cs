@@ -138,6 +138,20 @@ public class LevelRuleTests
     }
 
     [Fact]
+    public void Job16_BridgeLeftExitAsNavigated_TurnsRoadLeftTaskGoesOn()
+    {
+        CarPlayerController car = Level.Start();
+        RoadCrossing bridge = Object.FindObjectsOfType<RoadCrossing>().Single(c => c.crossingType == CrossingType.Qiao);
+        bridge.shouldTurnDirection = ShouldTurnDirection.TurnLeft;
+        Transform exit = bridge.leftTrigger.transform;
+        Level.Put(car, exit.position.x, exit.position.z, exit.eulerAngles.y);
+        Play.Do("frames 30");
+        Assert.Contains(Object.FindObjectsOfType<PlatformObject>(), p => p.transform.position.x < -100);
+        Assert.True(CarGameManager.instance.IsGameActive());
+        Assert.DoesNotContain("GameOverPanel", Play.Screen());
+    }
+
+    [Fact]
     public void Job17_SpawnBand_PointsFill80To110AwayUnlessPassed()
     {
         CarPlayerController car = Level.Start();
@@ -186,17 +200,18 @@ public class LevelRuleTests
     public void Job17_AICar_SlowsBehindCarAheadAndStops4SecondsAfterHit()
     {
         CarPlayerController car = Level.Start();
-        Play.Do("frames 480");
-        AICarController[] cars = AICarManager.instance.runningAICar.OrderBy(c => c.transform.position.z).ToArray();
+        Play.Do("frames 900");
+        // The left lane: a car closing on the one ahead of it.
+        AICarController[] cars = AICarManager.instance.runningAICar.Where(c => c.transform.position.x < 0).OrderBy(c => c.transform.position.z).ToArray();
         Assert.Equal(2, cars.Length);
         AICarController behind = cars[0];
         Assert.True(behind.m_breakLightTransform.gameObject.activeSelf);
         Assert.True(behind.GetComponent<EVP.VehicleController>().maxSpeedForward < 14);
         Assert.False(cars[1].m_breakLightTransform.gameObject.activeSelf);
 
-        // The player's car put into its back.
-        Level.Put(car, 4, behind.transform.position.z - 3);
-        Play.Do("frames 2");
+        // The player's car put into its back, then held back by the brake.
+        Level.Put(car, -4, behind.transform.position.z - 3);
+        Play.Do("frames 1", "touch 944 144");
         Assert.True(behind.Pause);
         Play.Do("frames 230");
         Assert.True(behind.Pause);
@@ -363,5 +378,17 @@ public class LevelRuleTests
         Play.Do("touch 944 144", "touch 1088 192 1", "frames 60");
         Assert.True(car.CarRunSpeed < fast - 3);
         Assert.True(car.CarRunSpeed > 25);
+    }
+
+    [Fact]
+    public void Job25_RunnerAtBridge_FullTiltLeftTurnsCarAndRoadLeft()
+    {
+        CarController car = Level.Runner();
+        Transform world = Play.Go("InfiniteObjects").transform;
+        // Down the left lane to 6 m before the middle of the first bridge, then full tilt left.
+        Play.Do("touch 1088 192 1", "tilt -0.25", "frames 60", "tilt 0", "frames 1627", "tilt -1", "frames 30", "tilt 0", "frames 120");
+        Assert.Equal(270, car.transform.eulerAngles.y, 0);
+        Assert.True(world.position.x > 50);
+        Assert.True(CarGameManager.instance.IsGameActive());
     }
 }

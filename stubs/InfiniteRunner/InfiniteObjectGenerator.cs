@@ -15,7 +15,7 @@ namespace InfiniteRunner.InfiniteGenerator
         public PlatformObject[] startupPlatforms = new PlatformObject[0];
         public PlatformObject[] tutorialPlatforms = new PlatformObject[0];
         public ObstacleObject[] obstacles = new ObstacleObject[0];
-        // The road is kept laid this far ahead of the player; pieces farther than this behind are taken back.
+        // The road is kept laid this far ahead of the player; pieces this far along the road behind are taken back.
         public float horizonDistance = 400f;
         public float removeDistance = 100f;
         // Sideways distance from the centre line of the road to its outer lane.
@@ -126,24 +126,53 @@ namespace InfiniteRunner.InfiniteGenerator
             KeepRun();
         }
 
-        // Takes back the pieces far behind the player and lays the road on ahead of it.
+        // Takes back, in road order, the pieces that end removeDistance or more along the road behind the piece the
+        // player is on, and lays the road on ahead of it.
         void KeepRun()
         {
-            Vector3 player = PlayerPosition();
-            while (run.Count > 1 && Vector3.Distance(run[0].platform.transform.position, player) > removeDistance + Reach(run[0].platform))
+            int current = PlayerPiece();
+            while (current > 0 && RoadBetween(0, current) >= removeDistance)
             {
                 Recycle(0);
+                current--;
             }
             SpawnObjectRun(true);
         }
 
-        // Turns the road at the turn piece nearest the player, if it allows that side: the pieces laid straight on
-        // past it are taken back and the road goes on from its side along the new direction. The offset out is
-        // GetTurnOffset after the call.
+        // The latest laid piece under the player, or -1.
+        int PlayerPiece()
+        {
+            Vector3 player = PlayerPosition();
+            for (int i = run.Count - 1; i >= 0; i--)
+            {
+                BoxCollider box = run[i].platform.GetComponent<BoxCollider>();
+                Vector3 local = run[i].platform.transform.InverseTransformPoint(player) - box.center;
+                if (Mathf.Abs(local.x) <= box.size.x / 2f && Mathf.Abs(local.z) <= box.size.z / 2f)
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        // Length of road between two laid pieces, both left out.
+        float RoadBetween(int from, int to)
+        {
+            float length = 0f;
+            for (int i = from + 1; i < to; i++)
+            {
+                length += Size(run[i].platform).z;
+            }
+            return length;
+        }
+
+        // Turns the road at the turn piece nearest the player, if it allows that side and the direction is not straight
+        // on: the pieces laid straight on past it are taken back and the road goes on from its side along the new
+        // direction. The offset out is GetTurnOffset after the call.
         public bool UpdateSpawnDirection(Vector3 direction, bool setMoveDirection, bool rightTurn, bool playerAboveTurn, out Vector3 turnOffset)
         {
             int index = NearestTurn();
-            if (straightTri || !playerAboveTurn || index < 0)
+            if (straightTri || !playerAboveTurn || index < 0 || Vector3.Dot(Flat(direction), spawnDirection) > 0.99f)
             {
                 turnOffset = GetTurnOffset();
                 return false;
