@@ -131,7 +131,7 @@ namespace InfiniteRunner.InfiniteGenerator
         void KeepRun()
         {
             int current = PlayerPiece();
-            while (current > 0 && RoadBetween(0, current) >= removeDistance)
+            while (current > 0 && RoadBehind(current) >= removeDistance)
             {
                 Recycle(0);
                 current--;
@@ -155,11 +155,11 @@ namespace InfiniteRunner.InfiniteGenerator
             return -1;
         }
 
-        // Length of road between two laid pieces, both left out.
-        float RoadBetween(int from, int to)
+        // Length of road between the oldest laid piece and the given one, both left out.
+        float RoadBehind(int current)
         {
             float length = 0f;
-            for (int i = from + 1; i < to; i++)
+            for (int i = 1; i < current; i++)
             {
                 length += Size(run[i].platform).z;
             }
