@@ -197,6 +197,28 @@ public class LevelRuleTests
     }
 
     [Fact]
+    public void Job17_Pool_CarReusedFacingBackDrivesForwardAlongItsNewHeading()
+    {
+        CarPlayerController car = Level.Start();
+        Play.Do("frames 300");
+        AICarManager traffic = AICarManager.instance;
+        AICarController first = Assert.Single(traffic.runningAICar);
+        Assert.True(first.GetSpeed() > 5);
+        Level.Put(car, 4, first.transform.position.z + 110);
+        Play.Do("frames 2");
+        Assert.Empty(traffic.runningAICar);
+
+        // Parked while driving along +z, handed out again facing -z beside the player.
+        Vector3 place = new Vector3(-4, 0, car.transform.position.z + 40);
+        AICarController again = traffic.ObjectFromPool(first.GetLocalIndex(), place, Quaternion.Euler(0, 180, 0));
+        Assert.Same(first, again);
+        Play.Do("frames 60");
+        Assert.True(again.GetSpeed() >= 0);
+        Assert.InRange(again.transform.position.x, -4.5f, -3.5f);
+        Assert.True(again.transform.position.z <= place.z);
+    }
+
+    [Fact]
     public void Job17_AICar_SlowsBehindCarAheadAndStops4SecondsAfterHit()
     {
         CarPlayerController car = Level.Start();

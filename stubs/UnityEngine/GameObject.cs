@@ -51,6 +51,9 @@ namespace UnityEngine
             if (activeSelfRaw == value)
                 return;
             activeSelfRaw = value;
+            if (!value)
+                foreach (Rigidbody body in GetComponentsInChildren<Rigidbody>(true))
+                    body.velocity = Vector3.zero;
             Engine.RefreshTree(this);
         }
 
