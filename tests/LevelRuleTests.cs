@@ -176,30 +176,6 @@ public class LevelRuleTests
     public void Job17_Pool_RecyclesCarLeftBehindAndReusesItForItsType()
     {
         CarPlayerController car = Level.Start();
-        Play.Do("frames 120");
-        AICarManager traffic = AICarManager.instance;
-        AICarController first = Assert.Single(traffic.runningAICar);
-        Level.Put(car, 4, first.transform.position.z + 110);
-        Play.Do("frames 2");
-        Assert.Empty(traffic.runningAICar);
-        Assert.False(first.gameObject.activeSelf);
-
-        Vector3 place = new Vector3(-4, 0, 300);
-        AICarController again = traffic.ObjectFromPool(first.GetLocalIndex(), place, Quaternion.identity);
-        Assert.Same(first, again);
-        Assert.True(again.gameObject.activeSelf);
-        Assert.Equal(place, again.transform.position);
-        AICarController other = traffic.ObjectFromPool((first.GetLocalIndex() + 1) % 3, place, Quaternion.identity);
-        Assert.NotSame(first, other);
-        Assert.Equal(2, traffic.runningAICar.Count);
-        Assert.Null(traffic.ObjectFromPool(-1, place, Quaternion.identity));
-        Assert.Null(traffic.ObjectFromPool(3, place, Quaternion.identity));
-    }
-
-    [Fact]
-    public void Job17_Pool_CarReusedFacingBackDrivesForwardAlongItsNewHeading()
-    {
-        CarPlayerController car = Level.Start();
         Play.Do("frames 300");
         AICarManager traffic = AICarManager.instance;
         AICarController first = Assert.Single(traffic.runningAICar);
@@ -207,15 +183,23 @@ public class LevelRuleTests
         Level.Put(car, 4, first.transform.position.z + 110);
         Play.Do("frames 2");
         Assert.Empty(traffic.runningAICar);
+        Assert.False(first.gameObject.activeSelf);
 
-        // Parked while driving along +z, handed out again facing -z beside the player.
+        // Parked while driving along +z, handed out again facing -z, it drives forward along its new heading.
         Vector3 place = new Vector3(-4, 0, car.transform.position.z + 40);
         AICarController again = traffic.ObjectFromPool(first.GetLocalIndex(), place, Quaternion.Euler(0, 180, 0));
         Assert.Same(first, again);
+        Assert.True(again.gameObject.activeSelf);
+        Assert.Equal(place, again.transform.position);
         Play.Do("frames 60");
         Assert.True(again.GetSpeed() >= 0);
         Assert.InRange(again.transform.position.x, -4.5f, -3.5f);
         Assert.True(again.transform.position.z <= place.z);
+        AICarController other = traffic.ObjectFromPool((first.GetLocalIndex() + 1) % 3, place, Quaternion.identity);
+        Assert.NotSame(first, other);
+        Assert.Equal(2, traffic.runningAICar.Count);
+        Assert.Null(traffic.ObjectFromPool(-1, place, Quaternion.identity));
+        Assert.Null(traffic.ObjectFromPool(3, place, Quaternion.identity));
     }
 
     [Fact]
