@@ -101,8 +101,7 @@ public class AICarManager : MonoBehaviour
     {
         int index = 0;
         // The pool is refilled only when exhausted, then the type used last is removed, so the
-        // same type never appears twice in a row across a refill; with one type this leaves the
-        // pool empty.
+        // same type never appears twice in a row across a refill; a single type stays in the pool.
         if (indexArray.Count <= 0)
         {
             for (int i = 0; i < aiCarObjects.Length; i++)
@@ -110,7 +109,10 @@ public class AICarManager : MonoBehaviour
                 indexArray.Add(i);
             }
             //删除上一次使用的AI车类型,保证数量足够随机
-            indexArray.Remove(lastIndex);
+            if (indexArray.Count > 1)
+            {
+                indexArray.Remove(lastIndex);
+            }
         }
         index = getRandomIndex();
         lastIndex = index;
@@ -359,15 +361,11 @@ public class AICarManager : MonoBehaviour
     /// <param name="pause"></param>
     public void OnGamePause(bool pause)
     {
-        // Only the pausing call touches audio; resuming leaves VehicleAudio disabled on these
-        // cars.
-        if (pause)
+        // Pausing turns VehicleAudio off on the running cars and resuming turns it back on.
+        for (int i = 0; i < runningAICar.Count; i++)
         {
-            for (int i = 0; i < runningAICar.Count; i++)
-            {
-                EVP.VehicleAudio audio = runningAICar[i].GetComponent<EVP.VehicleAudio>();
-                audio.enabled = !pause;
-            }
+            EVP.VehicleAudio audio = runningAICar[i].GetComponent<EVP.VehicleAudio>();
+            audio.enabled = !pause;
         }
     }
 }

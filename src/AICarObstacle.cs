@@ -109,7 +109,8 @@ public class AICarObstacle : ObstacleObject {
         RoadWidth = InfiniteObjectGenerator.instance.slotDistance * transform.localScale.x;
 
         // Unsubscribed in CollidableDeactivation, so a car that is deactivated stops receiving
-        // pause events.
+        // pause events; Orient or Reset may have subscribed already.
+        CarGameManager.instance.OnPauseGame -= GamePaused;
         CarGameManager.instance.OnPauseGame += GamePaused;
     }
 
@@ -135,6 +136,9 @@ public class AICarObstacle : ObstacleObject {
         // seen.
         targetPositionX = transform.localPosition.x;
         hitObj = null;
+        // Listens to pauses again after CollidableDeactivation or a hit, once only.
+        CarGameManager.instance.OnPauseGame -= GamePaused;
+        CarGameManager.instance.OnPauseGame += GamePaused;
         Debug.LogError("Orient ~~~ AICarObstacle");
     }
 
@@ -155,19 +159,21 @@ public class AICarObstacle : ObstacleObject {
         hitObj = null;
 		currentPathPoints = null;
 		targetAICarPathPoint = null;
+        CarGameManager.instance.OnPauseGame -= GamePaused;
+        CarGameManager.instance.OnPauseGame += GamePaused;
     }
 
     /// <summary>
-    /// Starts or stops driving by squared distance to the player. Both checks use
-    /// startMoveSquaredDistance, so the car stops as soon as the player moves out of that same
-    /// radius. A threshold of 0 never starts the car.
+    /// Starts or stops driving by squared distance to the player: the car starts inside
+    /// startMoveSquaredDistance and stops once the player is beyond endMoveSquaredDistance. A
+    /// start threshold of 0 never starts the car.
     /// </summary>
     public void Update() {
         if (!CarGameManager.instance.IsGamePaused() && CarGameManager.instance.IsGameActive()) {
             if (moving) {
                 // Once collideWithPlayer is false, this state is frozen and the car keeps doing
                 // whatever it was doing.
-                if(collideWithPlayer && Vector3.SqrMagnitude(transform.position - playerTransform.position) > startMoveSquaredDistance )
+                if(collideWithPlayer && Vector3.SqrMagnitude(transform.position - playerTransform.position) > endMoveSquaredDistance )
                 {
                     moving = false;
                 }
@@ -445,8 +451,10 @@ public class AICarObstacle : ObstacleObject {
     void OnCollisionEnter(Collision collision) {
         if (collision.collider.gameObject.layer == LayerMask.NameToLayer("Player")) {
             // Hitting the player disables the car. Other cars then treat it as blocking and stop
-            // behind it when within 4 units.
+            // behind it when within 4 units; it stops listening to pauses, so a resume does not
+            // start it again.
             enabled = false;
+            CarGameManager.instance.OnPauseGame -= GamePaused;
         }
     }
     

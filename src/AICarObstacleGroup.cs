@@ -35,7 +35,7 @@ public class AICarObstacleGroup : ObstacleObject {
         for (int i = 0; i < aiCarObstacles.Length; i++) {
             aiCarObstacles[i].Reset();
         }
-        transform.localPosition.Set(0,0,0);
+        transform.localPosition = Vector3.zero;
     }
 
     /// <summary>

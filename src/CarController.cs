@@ -127,8 +127,8 @@ public partial class CarController : MonoBehaviour
 
     void OnEnable()
     {
-        // The handlers are removed again in OnDisable. The button flags then stay as they were
-        // until the next up event.
+        // The handlers are removed again in OnDisable, which also lets go of both buttons, so an
+        // up event missed meanwhile leaves no button held.
         EasyButton.On_ButtonDown += OnEasyButtonDown;
         EasyButton.On_ButtonPress += OnEasyButtonPress;
         EasyButton.On_ButtonUp += OnEasyButtonUp;
@@ -139,6 +139,7 @@ public partial class CarController : MonoBehaviour
         EasyButton.On_ButtonDown -= OnEasyButtonDown;
         EasyButton.On_ButtonPress -= OnEasyButtonPress;
         EasyButton.On_ButtonUp -= OnEasyButtonUp;
+        NormalSpeed();
     }
 
     private void OnEasyButtonDown(string buttonName)
@@ -934,6 +935,8 @@ public partial class CarController : MonoBehaviour
 
         // The model is parented to the obstacle so that it moves with it during the crash delay.
         carEngineController.transform.parent = obstacle;
+
+        isCrashed = true;
 
         cameraController.Shake();
 

@@ -141,6 +141,11 @@ public class ChoiseCarCamera : MonoBehaviour
                 DoubleTouchLastDis = DoubleTouchCurrentDis;
             }
         }
+        else
+        {
+            // The pinch has ended, so the next one starts from its own first distance.
+            IsZoom = false;
+        }
     }
 
     void OnEnable()

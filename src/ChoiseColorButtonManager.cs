@@ -36,8 +36,9 @@ public class ChoiseColorButtonManager : MonoBehaviour
 				}
 				else
 				{
-					// Snaps instantly when useTween is false; any running DOMove on the box is not
-					// killed.
+					// Snaps instantly when useTween is false; a running DOMove on the box is killed
+					// first so it cannot carry the box back to the old colour.
+					box.transform.DOKill();
 					box.transform.position =choiseColorButtons[i].showColorImage.transform.position;
 				}
 			}

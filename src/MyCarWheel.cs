@@ -15,9 +15,13 @@ public class MyCarWheel : MonoBehaviour
 		get { return isEnable;}
 		set { 
 				isEnable = value;
-				// Disabling centers the angle and the output at once.
+				// Disabling centers the angle, the 3D wheel and the output at once.
 				if(value == false)
 				{
+					if (SteerWheel)
+					{
+						SteerWheel.Rotate(0, 0, -wheelAngle);
+					}
 					wheelAngle = 0;
 					outputValue=0;
 				}
@@ -276,8 +280,8 @@ public class MyCarWheel : MonoBehaviour
     void On_TouchUp(Gesture gesture)
     {
     #region
-        // Release is only taken while activated.
-        if (isActivated && gesture.fingerIndex == wheelIndex)
+        // Release is taken even when deactivated, so the finger is always freed.
+        if (gesture.fingerIndex == wheelIndex)
         {
             wheelIndex = -1;
             isDraged = false;

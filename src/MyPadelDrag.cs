@@ -40,6 +40,7 @@ public class MyPadelDrag : MonoBehaviour
     private float texAlpha = 1f;//当前透明度
     public Rect texRect;
     public Rect padelDragRect;
+    Rect reservedRect;//当前保留的区域
     public bool isDraged = false;//当前手柄是否被拖动
     Color texColor;
 
@@ -142,7 +143,7 @@ public class MyPadelDrag : MonoBehaviour
         EasyTouch.On_TouchUp -= On_TouchUp;
         if (Application.isPlaying)
         {
-            EasyTouch.RemoveReservedArea(texRect);
+            EasyTouch.RemoveReservedArea(reservedRect);
         }
 #endregion
     }
@@ -206,9 +207,9 @@ public class MyPadelDrag : MonoBehaviour
     {
 #region
         
-        // Release is only taken while activated. It zeroes the output at once, and then LateUpdate
-        // eases it from the current scale as the pedal regrows.
-        if (isActivated && gesture.fingerIndex == padelFingerIndex)
+        // Release is taken even when deactivated, so the finger is always freed. It zeroes the
+        // output at once, and then LateUpdate eases it from the current scale as the pedal regrows.
+        if (gesture.fingerIndex == padelFingerIndex)
         {
             if(OnTouchUp != null)
             	OnTouchUp();
@@ -281,10 +282,11 @@ public class MyPadelDrag : MonoBehaviour
                     {
                         texAlpha = PlayerControlConfig.minAlpha;
                     }
-                    // Removing first keeps a single reserved entry for texRect across repeated
-                    // OnGUI calls.
-                    EasyTouch.RemoveReservedArea(texRect);
-                    EasyTouch.AddReservedArea(texRect);
+                    // The rect reserved last is removed first, so a single entry follows texRect
+                    // as the pedal shrinks and regrows.
+                    EasyTouch.RemoveReservedArea(reservedRect);
+                    reservedRect = texRect;
+                    EasyTouch.AddReservedArea(reservedRect);
                 }
             }
             else
@@ -292,7 +294,7 @@ public class MyPadelDrag : MonoBehaviour
                 if (Application.isPlaying)
                 {
                     texAlpha = PlayerControlConfig.NotActivatedAlpha;
-                    EasyTouch.RemoveReservedArea(texRect);
+                    EasyTouch.RemoveReservedArea(reservedRect);
                 }
             }
             if (padelTexture)//在场景中实时绘制布局

@@ -52,8 +52,10 @@ public class NavigationUIManager : MonoBehaviour
 
     public void Hide()
     {
-        // Resetting isShowAnima lets the next Show replay the blink tween.
+        // Resetting isShowAnima lets the next Show replay the blink tween, so a running blink is
+        // completed first: the icon is opaque again and no second fade stacks on it.
         this.transform.localScale = new Vector3(0, 0, 0);
+        navigationRoadTypeImage.DOKill(true);
         isShowAnima = false;
     }
 

@@ -10,6 +10,8 @@ public class PopUpWindow:MonoBehaviour {
     }
 
     public virtual void Show(){
+        // A shrink still running from Hide is dropped, so it cannot hide the window again.
+        this.transform.DOKill();
         this.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
         this.gameObject.SetActive(true);
         this.transform.DOScale(1,0.2f);

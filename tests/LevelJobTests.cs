@@ -105,6 +105,13 @@ public class LevelJobTests
         Assert.Equal(90f / 540, rcc.steerInput, 3);
         Play.Do("release", "frames 30");
         Assert.Equal(0, rcc.steerInput);
+
+        // Pedal pressed and let go, then on to the garage: a swipe there from the pedal's place turns the camera.
+        Play.Do("touch 1088 192 1", "frames 30", "release 1", "frames 30", "click PauseButton", "click MainMenuButton", "frames 140");
+        ChoiseCarCamera camera = Play.Find<ChoiseCarCamera>();
+        float x = camera.x;
+        Play.Do("touch 1088 192", "drag 1188 192", "release");
+        Assert.InRange(camera.x, x + 29, x + 31);
     }
 
     [Fact]

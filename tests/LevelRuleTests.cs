@@ -55,6 +55,27 @@ public class LevelRuleTests
     }
 
     [Fact]
+    public void Job14_SwitchedOffControls_WheelCentresAndPedalLetsGo()
+    {
+        Level.Start();
+        // The wheel switched off mid-turn: the 3D wheel centres with the angle.
+        MyCarWheel wheel = Play.Find<MyCarWheel>();
+        Play.Do("touch 240 380", "drag 380 240");
+        wheel.IsEnable = false;
+        Assert.True(Quaternion.Angle(Quaternion.identity, wheel.SteerWheel.localRotation) < 0.01f);
+        Play.Do("release");
+
+        // The pedal deactivated while held: lifting the finger still lets it go.
+        MyPadelDrag pedal = Play.Find<MyPadelDrag>();
+        Play.Do("touch 1088 192 1", "frames 30");
+        pedal.isActivated = false;
+        Play.Do("release 1");
+        pedal.isActivated = true;
+        Play.Do("frames 30");
+        Assert.Equal(0, pedal.OutputValue);
+    }
+
+    [Fact]
     public void Job15_Navigation_NearPromptUnder15mHiddenUnder10m()
     {
         CarPlayerController car = Level.Start();
@@ -71,6 +92,11 @@ public class LevelRuleTests
         Play.Do("frames 1");
         Assert.Equal(Vector3.zero, navigation.localScale);
         Assert.DoesNotContain("Navigation/Hint", Play.Screen());
+
+        // Shown again while the first blink runs: the new blink starts and ends opaque.
+        Level.Put(car, 4, 230);
+        Play.Do("frames 420");
+        Assert.Equal(1f, Play.Go("RoadTypeImage").GetComponent<Image>().color.a);
     }
 
     [Fact]
@@ -170,6 +196,17 @@ public class LevelRuleTests
         Level.Put(car, 4, 390);
         Play.Do("frames 2");
         Assert.Empty(AICarManager.instance.runningAICar);
+    }
+
+    [Fact]
+    public void Job17_OneCarType_StillSpawnsTraffic()
+    {
+        Play.Fresh();
+        Level.Load();
+        AICarManager traffic = AICarManager.instance;
+        traffic.aiCarObjects = new[] { traffic.aiCarObjects[0] };
+        Play.Do("click StartButton", "frames 120");
+        Assert.Single(traffic.runningAICar);
     }
 
     [Fact]

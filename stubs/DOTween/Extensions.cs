@@ -146,9 +146,17 @@ namespace DG.Tweening
             }, endValue, duration, false);
         }
 
-        public static int DOKill(this Component target)
+        // complete: each tween first jumps to its end (one that loops forever has none).
+        public static int DOKill(this Component target, bool complete = false)
         {
-            return DOTween.ForTarget(target, t => t.Kill());
+            return DOTween.ForTarget(target, t =>
+            {
+                if (complete && t.loops > 0)
+                {
+                    t.Goto(t.FullDuration);
+                }
+                t.Kill();
+            });
         }
 
         public static int DOPlayForward(this Component target)
