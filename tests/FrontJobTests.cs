@@ -10,7 +10,7 @@ using Xunit;
 public class FrontJobTests
 {
     [Fact]
-    public void Job01_Launch_FirstRunTakesLanguageAndGoesThroughLoadingToCarport()
+    public void Launch_FirstRunTakesLanguageAndGoesThroughLoadingToCarport()
     {
         CultureInfo machine = CultureInfo.CurrentUICulture;
         CultureInfo.CurrentUICulture = new CultureInfo("ja-JP");
@@ -36,7 +36,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job02_LoadingScreen_BarClimbsOnePercentAFrameBeforeTheSceneComesIn()
+    public void LoadingScreen_BarClimbsOnePercentAFrameBeforeTheSceneComesIn()
     {
         Play.Fresh();
         Play.Load("AppStart");
@@ -53,7 +53,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job03_SceneSwitches_AppCoverToGameTestAndBack()
+    public void SceneSwitches_AppCoverToGameTestAndBack()
     {
         Play.Fresh();
         Program.Start(Play.data, "AppCover");
@@ -68,7 +68,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job03_SceneSwitches_MainSceneButtonsGoToLevelsGarageAndMain()
+    public void SceneSwitches_MainSceneButtonsGoToLevelsGarageAndMain()
     {
         Play.Fresh();
         Play.Load("MainScene");
@@ -91,7 +91,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job03_SceneSwitches_PausedMainMenuRestoresTimeAndOkLoadsTheFirstLevel()
+    public void SceneSwitches_PausedMainMenuRestoresTimeAndOkLoadsTheFirstLevel()
     {
         Play.Fresh();
         Play.Load("Level_04");
@@ -105,7 +105,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job03_SceneSwitches_RestartReloadsTheLevelBeingPlayed()
+    public void SceneSwitches_RestartReloadsTheLevelBeingPlayed()
     {
         Play.Fresh();
         Play.Load("MainScene");
@@ -116,7 +116,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job03_SceneSwitches_StartMenuExitAndGuiButtonReloadIt()
+    public void SceneSwitches_StartMenuExitAndGuiButtonReloadIt()
     {
         Play.Fresh();
         Program.Start(Play.data, "StartMenu");
@@ -132,7 +132,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job04_GarageMenu_NextOpensModesReturnGoesHomeNextAgainStarts()
+    public void GarageMenu_NextOpensModesReturnGoesHomeNextAgainStarts()
     {
         Front.Garage(0);
         Play.Do("click NextButton", "frames 1");
@@ -151,7 +151,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job04_GarageMenu_LockedCarDisablesNextAndUnlockButtonSpendsOnceAndSaves()
+    public void GarageMenu_LockedCarDisablesNextAndUnlockButtonSpendsOnceAndSaves()
     {
         Front.Garage(4500);
         Play.Do("click CarportButton", "click PageDownButton", "click PageDownButton", "frames 1");
@@ -168,7 +168,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job05_BrowseCars_PagesThroughModelsWithStatsAndPrice()
+    public void BrowseCars_PagesThroughModelsWithStatsAndPrice()
     {
         Front.Garage(0);
         Play.Do("click CarportButton", "frames 1");
@@ -188,7 +188,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job06_BuyCar_ConfirmSpendsGoldUnlocksAndSavesTheCar()
+    public void BuyCar_ConfirmSpendsGoldUnlocksAndSavesTheCar()
     {
         Front.Garage(2500);
         Play.Do("click CarportButton", "click PageDownButton", "click PageDownButton", "frames 1", "click CarLockButton", "frames 15");
@@ -205,7 +205,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job06_BuyCar_ShortOfGoldShowsNoticeAndCancelChangesNothing()
+    public void BuyCar_ShortOfGoldShowsNoticeAndCancelChangesNothing()
     {
         Front.Garage(2500);
         Play.Do("click CarportButton", "click PageDownButton", "click PageDownButton", "click PageDownButton", "frames 1", "click CarLockButton", "frames 15");
@@ -220,7 +220,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job07_CarColours_PickingAnUnlockedColourTweensModelMovesBoxAndSaves()
+    public void CarColours_PickingAnUnlockedColourTweensModelMovesBoxAndSaves()
     {
         Front.Garage(0);
         Play.Do("click CarportButton", "frames 1", "click ColorButton0", "frames 40");
@@ -231,7 +231,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job07_CarColours_LockedColourIsBoughtFor500OrGivesTheNotice()
+    public void CarColours_LockedColourIsBoughtFor500OrGivesTheNotice()
     {
         Front.Garage(600);
         Play.Do("click CarportButton", "frames 1", "click ColorButton2", "frames 15");
@@ -247,7 +247,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job08_Store_BuyingGoldClosesTheStoreAndTheCounterCountsUp()
+    public void Store_BuyingGoldClosesTheStoreAndTheCounterCountsUp()
     {
         Front.Garage(0);
         Play.Do("click AddGoldButton", "frames 1");
@@ -267,7 +267,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job08_Store_GoldShortOpensStoreNoticeClosesAndHelpWindowHidesOnClick()
+    public void Store_GoldShortOpensStoreNoticeClosesAndHelpWindowHidesOnClick()
     {
         Front.Garage(0);
         Play.Do("click HelpButton");
@@ -285,7 +285,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job09_GameMode_PickedModeShowsInTheBoxAndIsSaved()
+    public void GameMode_PickedModeShowsInTheBoxAndIsSaved()
     {
         Front.Garage(0);
         Play.Do("click GameModeButton", "frames 2", "click FreeMode", "frames 15");
@@ -298,7 +298,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job10_Settings_LanguageMusicAndSoundAreSavedOnCloseAndReadBack()
+    public void Settings_LanguageMusicAndSoundAreSavedOnCloseAndReadBack()
     {
         Front.Garage(0);
         Play.Do("click SettingButton", "frames 15", "click ToggleCN", "click ToggleMusic", "click ToggleSound", "frames 61");
@@ -315,7 +315,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job10_Settings_ChangesAreLostWhenThePanelIsNotClosed()
+    public void Settings_ChangesAreLostWhenThePanelIsNotClosed()
     {
         Front.Garage(0);
         Play.Do("click SettingButton", "frames 15", "click ToggleCN", "click ToggleMusic");
@@ -325,7 +325,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job11_GarageCamera_OrbitsSwipesTurnZoomsAndGoesBackToAuto()
+    public void GarageCamera_OrbitsSwipesTurnZoomsAndGoesBackToAuto()
     {
         Front.Garage(0);
         ChoiseCarCamera camera = Play.Find<ChoiseCarCamera>();
@@ -345,7 +345,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job11_GarageCamera_PinchZoomsInAndTheCameraSlidesByState()
+    public void GarageCamera_PinchZoomsInAndTheCameraSlidesByState()
     {
         Front.Garage(0);
         ChoiseCarCamera camera = Play.Find<ChoiseCarCamera>();
@@ -358,7 +358,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job11_UICarportManager_ReturnLeavesOnlyWithAnUnlockedCar()
+    public void UICarportManager_ReturnLeavesOnlyWithAnUnlockedCar()
     {
         Front.Garage(0);
         Play.Do("click CarportButton", "click PageDownButton", "click PageDownButton", "click CarportReturnButton", "frames 15");
@@ -369,7 +369,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job12_MainScene_ButtonsSlideInAndKnowledgePagesOpenAndReturn()
+    public void MainScene_ButtonsSlideInAndKnowledgePagesOpenAndReturn()
     {
         Play.Fresh();
         Play.Load("MainScene");
@@ -392,7 +392,7 @@ public class FrontJobTests
     }
 
     [Fact]
-    public void Job12_MainScene_RankListScrollbarSizeAndScrolling()
+    public void MainScene_RankListScrollbarSizeAndScrolling()
     {
         Play.Fresh();
         Play.Load("MainScene");

@@ -59,7 +59,7 @@ public static class Level
 public class LevelJobTests
 {
     [Fact]
-    public void Job13_LevelStart_CurrentCarDrivesItselfUntilStart()
+    public void LevelStart_CurrentCarDrivesItselfUntilStart()
     {
         Play.Fresh();
         GameData.Instance().vehicleDataManager.CurrentVehicle = VehiclesEnum.Car3;
@@ -83,7 +83,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void Job14_Driving_PedalBrakeAndWheelDriveTheCar()
+    public void Driving_PedalBrakeAndWheelDriveTheCar()
     {
         CarPlayerController car = Level.Start();
         RCC_CarControllerV3 rcc = car.GetComponent<RCC_CarControllerV3>();
@@ -115,7 +115,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void Job15_RoadAwareness_NavigationAheadInTheChosenLanguage()
+    public void RoadAwareness_NavigationAheadInTheChosenLanguage()
     {
         Play.Fresh();
         GameData.Instance().systemProperty.Language = SystemLanguage.CN;
@@ -137,7 +137,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void Job16_Crossing_WrongExitTurnsRoadAndFailsTask()
+    public void Crossing_WrongExitTurnsRoadAndFailsTask()
     {
         CarPlayerController car = Level.Start();
         Level.Crossing().shouldTurnDirection = ShouldTurnDirection.GoStraight;
@@ -154,7 +154,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void Job16_Crossing_ThreeRightExitsInARowNeverRunBackOntoOldRoad()
+    public void Crossing_ThreeRightExitsInARowNeverRunBackOntoOldRoad()
     {
         CarPlayerController car = Level.Start();
         // This draw lays a crossing right after each of the first two exits: the third exit heads back across the
@@ -184,7 +184,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void Job17_Traffic_CarAppearsAheadInItsLaneAndDrives()
+    public void Traffic_CarAppearsAheadInItsLaneAndDrives()
     {
         CarPlayerController car = Level.Start();
         Play.Do("frames 120");
@@ -198,7 +198,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void Job18_Collision_CostsLifeAndShakes()
+    public void Collision_CostsLifeAndShakes()
     {
         CarPlayerController car = Level.Start();
         Transform camera = Camera.main.transform;
@@ -214,7 +214,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void Job19_Pause_FreezesCarsAndResumes()
+    public void Pause_FreezesCarsAndResumes()
     {
         CarPlayerController car = Level.Start();
         Play.Do("frames 120", "click PauseButton", "frames 60");
@@ -238,7 +238,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void Job20_TaskMode_CountsDownWarnsAndTimesOut()
+    public void TaskMode_CountsDownWarnsAndTimesOut()
     {
         Play.Fresh();
         Level.Load();
@@ -273,7 +273,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void Job21_Results_SuccessPaysAwardThenNextTaskRestarts()
+    public void Results_SuccessPaysAwardThenNextTaskRestarts()
     {
         CarPlayerController car = Level.Start();
         Task task = TaskPanelUIManager.instance.task;
@@ -297,7 +297,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void Job22_Revive_WithGoldAfterCrash()
+    public void Revive_WithGoldAfterCrash()
     {
         Play.Fresh();
         GameData.Instance().goldSystem.AddGold(100);
@@ -323,7 +323,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void Job23_HomeFromPause_RestartsRoundUnpaused()
+    public void HomeFromPause_RestartsRoundUnpaused()
     {
         CarPlayerController car = Level.Start();
         Play.Do("frames 300");
@@ -338,7 +338,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void Job24_Sound_ButtonsLoopingCountdownAndTwoSources()
+    public void Sound_ButtonsLoopingCountdownAndTwoSources()
     {
         Level.Start();
         Assert.Contains("Canvas: plays button", Play.Screen());
@@ -358,7 +358,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void Job25_RunnerCar_ThrottleTiltTurnAndWallEndsRun()
+    public void RunnerCar_ThrottleTiltTurnAndWallEndsRun()
     {
         CarController car = Level.Runner();
         Transform world = Play.Go("InfiniteObjects").transform;

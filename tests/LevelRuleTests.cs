@@ -26,7 +26,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job14_SteerAngle_FallsFrom30To10AsSpeedRises()
+    public void SteerAngle_FallsFrom30To10AsSpeedRises()
     {
         Play.Fresh();
         RCC_CarControllerV3 car = Level.Load().GetComponent<RCC_CarControllerV3>();
@@ -40,7 +40,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job14_BrakeHeld_HandbrakeThenStopThenSlowReverse()
+    public void BrakeHeld_HandbrakeThenStopThenSlowReverse()
     {
         CarPlayerController car = Level.Start();
         RCC_CarControllerV3 rcc = car.GetComponent<RCC_CarControllerV3>();
@@ -55,7 +55,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job14_SwitchedOffControls_WheelCentresAndPedalLetsGo()
+    public void SwitchedOffControls_WheelCentresAndPedalLetsGo()
     {
         Level.Start();
         // The wheel switched off mid-turn: the 3D wheel centres with the angle.
@@ -76,7 +76,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job15_Navigation_NearPromptUnder15mHiddenUnder10m()
+    public void Navigation_NearPromptUnder15mHiddenUnder10m()
     {
         CarPlayerController car = Level.Start();
         Level.Crossing().shouldTurnDirection = ShouldTurnDirection.TurnRight;
@@ -100,7 +100,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job15_WrongWay_PutBackWhereItTurnedAfter7Seconds()
+    public void WrongWay_PutBackWhereItTurnedAfter7Seconds()
     {
         CarPlayerController car = Level.Start();
         Level.Put(car, 4, 180, 180);
@@ -112,7 +112,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job15_TrafficLightWarning_3SecondsOncePerApproach()
+    public void TrafficLightWarning_3SecondsOncePerApproach()
     {
         CarPlayerController car = Level.Start();
         Level.Crossing().GetComponentInChildren<TrafficLights>().lightType = TrafficLightType.TurnLeft;
@@ -135,7 +135,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job16_EdgeTriggers_PutCarBackOnTheRoad()
+    public void EdgeTriggers_PutCarBackOnTheRoad()
     {
         CarPlayerController car = Level.Start();
         // Off the right edge: back into the lane at the piece's reset point (its middle).
@@ -151,7 +151,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job16_ExitAsNavigated_TurnsRoadTaskGoesOn()
+    public void ExitAsNavigated_TurnsRoadTaskGoesOn()
     {
         CarPlayerController car = Level.Start();
         Level.Crossing().shouldTurnDirection = ShouldTurnDirection.TurnRight;
@@ -164,7 +164,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job16_BridgeLeftExitAsNavigated_TurnsRoadLeftTaskGoesOn()
+    public void BridgeLeftExitAsNavigated_TurnsRoadLeftTaskGoesOn()
     {
         CarPlayerController car = Level.Start();
         RoadCrossing bridge = Object.FindObjectsOfType<RoadCrossing>().Single(c => c.crossingType == CrossingType.Qiao);
@@ -178,7 +178,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job17_SpawnBand_PointsFill80To110AwayUnlessPassed()
+    public void SpawnBand_PointsFill80To110AwayUnlessPassed()
     {
         CarPlayerController car = Level.Start();
         // The points at z 120 (75 ahead) and z 190 (145 ahead) are out of the band.
@@ -199,7 +199,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job17_OneCarType_StillSpawnsTraffic()
+    public void OneCarType_StillSpawnsTraffic()
     {
         Play.Fresh();
         Level.Load();
@@ -210,7 +210,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job17_Pool_RecyclesCarLeftBehindAndReusesItForItsType()
+    public void Pool_RecyclesCarLeftBehindAndReusesItForItsType()
     {
         CarPlayerController car = Level.Start();
         Play.Do("frames 300");
@@ -240,7 +240,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job17_AICar_SlowsBehindCarAheadAndStops4SecondsAfterHit()
+    public void AICar_SlowsBehindCarAheadAndStops4SecondsAfterHit()
     {
         CarPlayerController car = Level.Start();
         Play.Do("frames 900");
@@ -263,7 +263,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job18_Hits_CooldownOf4SecondsThenLifeZeroEndsGame()
+    public void Hits_CooldownOf4SecondsThenLifeZeroEndsGame()
     {
         CarPlayerController car = Level.Start();
         CarMaintainUIController bars = Play.Find<CarMaintainUIController>();
@@ -288,7 +288,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job20_TaskCompletion_StrictBoundsPerTaskType()
+    public void TaskCompletion_StrictBoundsPerTaskType()
     {
         Task both = new Task { taskType = TaskType.TimeAndDistance, time = 400, distance = 12000 };
         Assert.True(both.isTaskCompletion(399, 12001));
@@ -304,7 +304,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job20_TaskPanel_DoneAtExactDistanceTimeUpOnlyPastTheTime()
+    public void TaskPanel_DoneAtExactDistanceTimeUpOnlyPastTheTime()
     {
         Level.Start();
         TaskPanelUIManager panel = TaskPanelUIManager.instance;
@@ -324,7 +324,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job21_Results_GoldSumsCreditedOnce()
+    public void Results_GoldSumsCreditedOnce()
     {
         CarPlayerController car = Level.Start();
         LevelDataManager data = CarGameManager.instance.levelDataManager;
@@ -350,7 +350,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job22_ReviveGold_NeedsMoreThan50ElseNoticePausesCountdown()
+    public void ReviveGold_NeedsMoreThan50ElseNoticePausesCountdown()
     {
         Crashed(50);
         Play.Do("click ReviveGoldButton", "frames 1");
@@ -369,7 +369,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job22_ReviveVideo_NotWatchedRestartsCountdownThatEndsTheTask()
+    public void ReviveVideo_NotWatchedRestartsCountdownThatEndsTheTask()
     {
         Crashed(0);
         Play.Do("frames 300");
@@ -385,7 +385,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job22_FreeRevive_ResumesWithoutGold()
+    public void FreeRevive_ResumesWithoutGold()
     {
         CarPlayerController car = Crashed(100);
         Play.Find<ReviveUIManager>().OnReviveByVedio(true);
@@ -397,7 +397,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job24_SoundSwitchOff_SilencesButtonsAndEffects()
+    public void SoundSwitchOff_SilencesButtonsAndEffects()
     {
         Play.Fresh();
         GameData.Instance().systemProperty.IsSoundOpen = false;
@@ -412,7 +412,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job25_RunnerBrake_SlowsCarBackTowardItsLowSpeed()
+    public void RunnerBrake_SlowsCarBackTowardItsLowSpeed()
     {
         CarController car = Level.Runner();
         Play.Do("touch 1088 192 1", "frames 120", "release 1", "frames 1");
@@ -424,7 +424,7 @@ public class LevelRuleTests
     }
 
     [Fact]
-    public void Job25_RunnerAtBridge_FullTiltLeftTurnsCarAndRoadLeft()
+    public void RunnerAtBridge_FullTiltLeftTurnsCarAndRoadLeft()
     {
         CarController car = Level.Runner();
         Transform world = Play.Go("InfiniteObjects").transform;

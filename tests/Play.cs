@@ -40,6 +40,7 @@ public static class Play
         typeof(GameData).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         typeof(XQPlugins.XQPluginsInit).GetField("gotLanguage", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
         UnityEngine.Random.InitState(1);
+        Localization.language = "EN";
     }
 
     public static void Load(string scene)

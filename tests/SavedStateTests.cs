@@ -11,7 +11,7 @@ using Xunit;
 public class SavedStateTests
 {
     [Fact]
-    public void Job26_SavedState_LaterRunShowsTheLastUnlockedCarLookedAt()
+    public void SavedState_LaterRunShowsTheLastUnlockedCarLookedAt()
     {
         Front.Garage(0);
         Play.Do("click CarportButton", "click PageDownButton", "click PageDownButton");
@@ -24,7 +24,7 @@ public class SavedStateTests
     }
 
     [Fact]
-    public void Job26_GameData_FirstRunSavesDefaultsLaterRunsReadChangesBack()
+    public void GameData_FirstRunSavesDefaultsLaterRunsReadChangesBack()
     {
         Play.Fresh();
         Assert.True(GameData.Instance().isFirstRun);
@@ -62,7 +62,7 @@ public class SavedStateTests
     }
 
     [Fact]
-    public void Job26_GoldSystem_AddsKeepsAndRefusesToOverspend()
+    public void GoldSystem_AddsKeepsAndRefusesToOverspend()
     {
         Play.Fresh();
         GoldSystem gold = GameData.Instance().goldSystem;
@@ -78,7 +78,7 @@ public class SavedStateTests
     }
 
     [Fact]
-    public void Job26_VehicleDataManager_LockedChoiceIsNotCurrentUntilUnlocked()
+    public void VehicleDataManager_LockedChoiceIsNotCurrentUntilUnlocked()
     {
         Play.Fresh();
         VehicleDataManager cars = GameData.Instance().vehicleDataManager;
@@ -92,7 +92,7 @@ public class SavedStateTests
     }
 
     [Fact]
-    public void Job27_Plugins_SavedChineseStartsChineseAnalyticsAndSocialAndShareGoesToQQ()
+    public void Plugins_SavedChineseStartsChineseAnalyticsAndSocialAndShareGoesToQQ()
     {
         Front.Garage(0);
         Play.Do("click SettingButton", "frames 15", "click ToggleCN", "click SettingCloseButton");
@@ -107,7 +107,7 @@ public class SavedStateTests
     }
 
     [Fact]
-    public void Job27_XQUmengStatistics_EventLabelsAndOneBasedLevels()
+    public void XQUmengStatistics_EventLabelsAndOneBasedLevels()
     {
         Play.Fresh();
         XQUmengStatistics stats = XQUmengStatistics.instance;
@@ -127,7 +127,7 @@ public class SavedStateTests
     }
 
     [Fact]
-    public void Job27_XQPopUpRate_OddCallsMayOpenUntilRatedForThisVersion()
+    public void XQPopUpRate_OddCallsMayOpenUntilRatedForThisVersion()
     {
         Play.Fresh();
         bool[] opens = Enumerable.Range(0, 40).Select(i => XQPopUpRate.instance.isOpenRate()).ToArray();
@@ -143,7 +143,7 @@ public class SavedStateTests
     }
 
     [Fact]
-    public void Job28_NetworkRecords_EachSyncListRoundTripsAndReplacesTheOldItems()
+    public void NetworkRecords_EachSyncListRoundTripsAndReplacesTheOldItems()
     {
         RoundTrip<RCC_UNetNetwork.VehicleInput, RCC_UNetNetwork.SyncListVehicleInput>(
             GeneratedNetworkCode._WriteStructSyncListVehicleInput_RCC_UNetNetwork, GeneratedNetworkCode._ReadStructSyncListVehicleInput_RCC_UNetNetwork);
@@ -156,7 +156,7 @@ public class SavedStateTests
     }
 
     [Fact]
-    public void Job28_NetworkRecords_NullCambersArriveEmptyAndTheNextFieldsStayInPlace()
+    public void NetworkRecords_NullCambersArriveEmptyAndTheNextFieldsStayInPlace()
     {
         RCC_UNetNetwork.VehicleConfigurations sent = Fill<RCC_UNetNetwork.VehicleConfigurations>(1);
         sent.cambers = null;
@@ -169,7 +169,7 @@ public class SavedStateTests
     }
 
     [Fact]
-    public void Job29_Helpers_GarageOrbitAngleWrapsIntoHalfTurns()
+    public void Helpers_GarageOrbitAngleWrapsIntoHalfTurns()
     {
         Front.Garage(0);
         Play.Do("frames 450");
@@ -177,7 +177,7 @@ public class SavedStateTests
     }
 
     [Fact]
-    public void Job29_UILoadBar_FillFollowsTheLoadingSlider()
+    public void UILoadBar_FillFollowsTheLoadingSlider()
     {
         Play.Fresh();
         Play.Load("AppStart");
@@ -186,7 +186,7 @@ public class SavedStateTests
     }
 
     [Fact]
-    public void Job29_ClampAngle_WrapsByTurnsThenGivesTheNearerBound()
+    public void ClampAngle_WrapsByTurnsThenGivesTheNearerBound()
     {
         Func<float, float, float, float>[] clamps = { MathTools.ClampAngle, XQTools.ClampAngle };
         foreach (Func<float, float, float, float> clamp in clamps)
@@ -200,7 +200,7 @@ public class SavedStateTests
     }
 
     [Fact]
-    public void Job29_MathTools_SignedTurnFlatDistanceNearAndScreenSize()
+    public void MathTools_SignedTurnFlatDistanceNearAndScreenSize()
     {
         Assert.Equal(-90f, MathTools.CalcDirectionOffset(Vector3.right, Vector3.forward), 3);
         Assert.Equal(90f, MathTools.CalcDirectionOffset(new Vector3(-1, 0, 0), Vector3.forward), 3);
@@ -225,7 +225,7 @@ public class SavedStateTests
     }
 
     [Fact]
-    public void Job29_DashboardNeedleStopsAtItsEndsAndLifeBarsTakeTheirColour()
+    public void DashboardNeedleStopsAtItsEndsAndLifeBarsTakeTheirColour()
     {
         Play.Fresh();
         Play.Load("Level_04");
