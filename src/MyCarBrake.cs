@@ -49,7 +49,7 @@ public class MyCarBrake : MonoBehaviour
 
     public float textureScale = 1;
 	private float MaxY;//最高点
-	private float tmpHeight;
+	private float fullHeight;
     private float currentScale;//当前大小
     private float texAlpha = 1f;//当前透明度
 
@@ -95,7 +95,7 @@ public class MyCarBrake : MonoBehaviour
         brakeRect.y = texRect.y + (texRect.height - brakeRect.height) * 0.5f;
         // Bottom edge and full height are saved so shrinking can keep the bottom fixed.
         MaxY = texRect.y + texRect.height;
-        tmpHeight = texRect.height;
+        fullHeight = texRect.height;
         currentScale = 1;
 
 #endregion
@@ -175,12 +175,11 @@ public class MyCarBrake : MonoBehaviour
                 currentScale = PlayerControlConfig.minScale;
             }
             //换算当前值
-            float outputValue1 = 1f - ((currentScale - PlayerControlConfig.minScale) / (PlayerControlConfig.maxScale - PlayerControlConfig.minScale));
-			outputValue = outputValue1;
+            outputValue = 1f - ((currentScale - PlayerControlConfig.minScale) / (PlayerControlConfig.maxScale - PlayerControlConfig.minScale));
             
             //当前比例
             //当前长度
-            texRect.height = tmpHeight * currentScale;//当前长度
+            texRect.height = fullHeight * currentScale;//当前长度
             // The height shrinks while y follows it, keeping the bottom edge at MaxY.
             texRect.y = MaxY - texRect.height;
         }
@@ -236,11 +235,10 @@ public class MyCarBrake : MonoBehaviour
                 currentScale = PlayerControlConfig.maxScale;
             }
             //换算当前值
-			float outputValue1 = 1f - ((currentScale - PlayerControlConfig.minScale) / (PlayerControlConfig.maxScale - PlayerControlConfig.minScale));
-			outputValue = outputValue1;
+			outputValue = 1f - ((currentScale - PlayerControlConfig.minScale) / (PlayerControlConfig.maxScale - PlayerControlConfig.minScale));
             //当前比例
             //当前长度
-            texRect.height = tmpHeight * currentScale;
+            texRect.height = fullHeight * currentScale;
             texRect.y = MaxY - texRect.height;
         }
 #endregion

@@ -210,7 +210,7 @@ public class MyCarWheel : MonoBehaviour
                     // Unsigned angle swept since the last move, from 0 to 180 degrees. The turn
                     // sense comes from the cross product on the next line.
                     angle = getAngleByPt(prevPosition, gesture.position);
-                    temp = judgeConterClockWise(wheelPivotPoint, prevPosition, gesture.position);
+                    isCounterClockwise = judgeConterClockWise(wheelPivotPoint, prevPosition, gesture.position);
                     if (SteerWheel)
                     {
                         // Transform.Rotate is relative, so the old angle is undone here and the
@@ -219,7 +219,7 @@ public class MyCarWheel : MonoBehaviour
                     }
                     // Counterclockwise finger motion lowers wheelAngle. Either way the result is
                     // clamped to ±wheelRotate, e.g. 530 + 20 becomes 540.
-                    if (temp)
+                    if (isCounterClockwise)
                     {
                         //逆时针转动
                         //转动角度为负
@@ -253,7 +253,7 @@ public class MyCarWheel : MonoBehaviour
                     // not flip it.
                     if (angle > 0.1f)
                     {
-                        if (temp)
+                        if (isCounterClockwise)
                         {
                             m_RotateDirection = RotateDirection.Left;
                         }
@@ -262,13 +262,11 @@ public class MyCarWheel : MonoBehaviour
                             m_RotateDirection = RotateDirection.Right;
                         }
                     }
-                    float outputValue1 = 0;
                     //安装当前角度换算
-                    outputValue1 = wheelAngle / wheelRotate;
-					outputValue= outputValue1;
+                    outputValue = wheelAngle / wheelRotate;
 
 					if(On_ChangeWheelAngle != null)
-						On_ChangeWheelAngle(m_RotateDirection,outputValue1);
+						On_ChangeWheelAngle(m_RotateDirection,outputValue);
                     // The next move is measured from here, so angles accumulate frame to frame.
                     prevPosition = gesture.position; //更新上一个手指记录
                 }
@@ -289,15 +287,15 @@ public class MyCarWheel : MonoBehaviour
     #endregion
     }
     float angle;
-    bool temp;
+    bool isCounterClockwise;
 
     #region 顺时针逆时针
     Vector2 pointOA;
     Vector2 pointOB;
     float sqrtOA;
     float sqrtOB;
-    float tempa;
-    float qurtab;
+    float cosAngle;
+    float lengthProduct;
     #endregion
 
     /// <summary>
@@ -359,13 +357,11 @@ public class MyCarWheel : MonoBehaviour
                 SteerWheel.Rotate(0, 0, wheelAngle);
             }
 
-            float outputValue1 = 0;
             //安装当前角度换算
-            outputValue1 = wheelAngle / wheelRotate;
-			outputValue= outputValue1;
+            outputValue = wheelAngle / wheelRotate;
 
 			if(On_ChangeWheelAngle != null)
-				On_ChangeWheelAngle(m_RotateDirection,outputValue1);
+				On_ChangeWheelAngle(m_RotateDirection,outputValue);
         }
     #endregion
     }
@@ -445,17 +441,17 @@ public class MyCarWheel : MonoBehaviour
             sqrtOA = Mathf.Sqrt(Mathf.Pow(pointOA.x, 2) + Mathf.Pow(pointOA.y, 2));
         if (pointOB.x != 0 || pointOB.y != 0)
             sqrtOB = Mathf.Sqrt(Mathf.Pow(pointOB.x, 2) + Mathf.Pow(pointOB.y, 2));
-        qurtab = sqrtOA * sqrtOB;
-        if (qurtab == 0)
+        lengthProduct = sqrtOA * sqrtOB;
+        if (lengthProduct == 0)
         {
             return 0;
         }
-        tempa = (pointOA.x * pointOB.x + pointOA.y * pointOB.y) / qurtab;
+        cosAngle = (pointOA.x * pointOB.x + pointOA.y * pointOB.y) / lengthProduct;
         // Rounding can push the cosine slightly past ±1, where Acos returns NaN.
-        if (tempa > 1)
-            tempa = 1;
-        if (tempa < -1) tempa = -1;
-        angle = Mathf.Acos(tempa);
+        if (cosAngle > 1)
+            cosAngle = 1;
+        if (cosAngle < -1) cosAngle = -1;
+        angle = Mathf.Acos(cosAngle);
         angle = angle * 180 / Mathf.PI;
         return angle;
         #endregion

@@ -48,7 +48,7 @@ public class MyPadelDrag : MonoBehaviour
 
 	private float MaxY;//最高点
 
-	private float tmpHeight;
+	private float fullHeight;
     private float currentScale;//当前大小
     void Awake()
     {
@@ -107,7 +107,7 @@ public class MyPadelDrag : MonoBehaviour
         padelDragRect.x = texRect.x + (texRect.width - padelDragRect.width ) * 0.5f;
         padelDragRect.y = texRect.y + (texRect.height - padelDragRect.height) * 0.5f;
         MaxY = texRect.y + texRect.height;
-        tmpHeight = texRect.height;
+        fullHeight = texRect.height;
         currentScale = 1;
 #endregion
     }
@@ -191,12 +191,11 @@ public class MyPadelDrag : MonoBehaviour
                 currentScale = PlayerControlConfig.minScale;
             }
             //换算当前值
-            float outputValue1 = 1f - ((currentScale - PlayerControlConfig.minScale) / (PlayerControlConfig.maxScale - PlayerControlConfig.minScale));
-			outputValue= outputValue1;
+            outputValue = 1f - ((currentScale - PlayerControlConfig.minScale) / (PlayerControlConfig.maxScale - PlayerControlConfig.minScale));
 
             //当前比例
             //当前长度
-            texRect.height = tmpHeight * currentScale;//当前长度
+            texRect.height = fullHeight * currentScale;//当前长度
             // Keeps the bottom edge at MaxY while the pedal shrinks.
             texRect.y = MaxY - texRect.height;
         }
@@ -250,12 +249,11 @@ public class MyPadelDrag : MonoBehaviour
                 currentScale = PlayerControlConfig.maxScale;
             }
             //换算当前值
-            float outputValue1 = 1f - ((currentScale - PlayerControlConfig.minScale) / (PlayerControlConfig.maxScale - PlayerControlConfig.minScale));
-            outputValue = outputValue1;
+            outputValue = 1f - ((currentScale - PlayerControlConfig.minScale) / (PlayerControlConfig.maxScale - PlayerControlConfig.minScale));
 
             //当前比例
             //当前长度
-            texRect.height = tmpHeight * currentScale;
+            texRect.height = fullHeight * currentScale;
             texRect.y = MaxY - texRect.height;
         }
 #endregion
