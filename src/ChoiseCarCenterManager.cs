@@ -53,10 +53,9 @@ public class ChoiseCarCenterManager : MonoBehaviour
     public void OnPageUp()
     {
         ButtonAudioManager.instance.PlayButtonSoundEffect();
-        // ShowLast returns true while there is still an earlier car, so the up button stays
-        // enabled.
-        var notIsShowFirstCar =  ChoiseCarManager.instance.ShowLast();
-        pageUpButton.Refresh(!notIsShowFirstCar);
+        // ShowLast returns true at the first car, so the up button is then disabled.
+        var isFirstCarShown =  ChoiseCarManager.instance.ShowLast();
+        pageUpButton.Refresh(!isFirstCarShown);
         pageDownButton.Refresh(true);
 
         RefreshOther();
@@ -65,9 +64,9 @@ public class ChoiseCarCenterManager : MonoBehaviour
     public void OnPageDown()
     {
         ButtonAudioManager.instance.PlayButtonSoundEffect();
-        var isNotShowLastCar = ChoiseCarManager.instance.ShowNext();
+        var isLastCarShown = ChoiseCarManager.instance.ShowNext();
         pageUpButton.Refresh(true);
-        pageDownButton.Refresh(!isNotShowLastCar);
+        pageDownButton.Refresh(!isLastCarShown);
 
         RefreshOther();
     }

@@ -75,8 +75,8 @@ public class ChoiseCarManager : MonoBehaviour
 
 
         //调用换色换皮
-        int randomColor = GameData.Instance().vehicleDataManager.GetChoiseVehicleProperty().MainColor;
-        SetColor(randomColor);
+        int mainColor = GameData.Instance().vehicleDataManager.GetChoiseVehicleProperty().MainColor;
+        SetColor(mainColor);
         //更新刷新
         ChoiseColorButtonManager.instance.Refresh(true);
         MainPlaneUIManager.Instance.RefreshButton();
@@ -100,7 +100,7 @@ public class ChoiseCarManager : MonoBehaviour
     /// </summary>
     public bool ShowLast()
     {
-        bool last = false;
+        bool isFirstCar = false;
         int currentIndex = choiseIndex;
         // Stops at 0: at the first car the same car is shown again and true is returned.
         if (currentIndex - 1 >= 0)
@@ -111,9 +111,9 @@ public class ChoiseCarManager : MonoBehaviour
         ShowCarModel(currentIndex);
         if (currentIndex <= 0)
         {
-            last = true;
+            isFirstCar = true;
         }
-        return last;
+        return isFirstCar;
     }
 
     /// <summary>
@@ -121,7 +121,7 @@ public class ChoiseCarManager : MonoBehaviour
     /// </summary>
     public bool ShowNext()
     {
-        bool next = false;
+        bool isLastCar = false;
         int currentIndex = choiseIndex;
         // Stops at MaxCarCount - 1: at the last car the same car is shown again and true is
         // returned.
@@ -133,9 +133,9 @@ public class ChoiseCarManager : MonoBehaviour
         ShowCarModel(currentIndex);
         if (currentIndex >= (MaxCarCount - 1))
         {
-            next = true;
+            isLastCar = true;
         }
-        return next;
+        return isLastCar;
     }
 
     //设置小车颜色

@@ -90,7 +90,8 @@ public class GameOverLayer : MonoBehaviour
     private void Init()
     {
 
-        // Scale 0 hides the result icon until AndLate scales it up after the count-up.
+        // Scale 0 hides the result icon until ShowTaskOverImageLate scales it up after the
+        // count-up.
         taskOverImage.transform.localScale = new Vector3(0f,0f, 0f);
         //reset
         OnTimeGoldTextChange(0);
@@ -166,7 +167,7 @@ public class GameOverLayer : MonoBehaviour
        
         // imageState must hold at least two sprites: 0 for a failed task, 1 for a completed one.
         taskOverImage.sprite = taskPanelUIManager.isTaskOK? imageState[1]:imageState[0];
-        StartCoroutine(AndLate());
+        StartCoroutine(ShowTaskOverImageLate());
    
         
     }
@@ -175,7 +176,7 @@ public class GameOverLayer : MonoBehaviour
     /// 设置任务状态图片
     /// </summary>
     /// <returns></returns>
-    IEnumerator AndLate()
+    IEnumerator ShowTaskOverImageLate()
     {
         // Waits one scaled second, about as long as the count-up, before showing the result icon.
         yield return new WaitForSeconds(1f);
@@ -185,46 +186,46 @@ public class GameOverLayer : MonoBehaviour
     /// <summary>
     /// 普通金币数量改变
     /// </summary>
-    /// <param name="n1"></param>
-    private void OnTimeGoldTextChange(int n1)
+    /// <param name="amount"></param>
+    private void OnTimeGoldTextChange(int amount)
     {
-        UI_Txt_timeGold.text = "" + n1;
+        UI_Txt_timeGold.text = "" + amount;
     }
 
     /// <summary>
     /// 距离金币数量改变
     /// </summary>
-    /// <param name="n2"></param>
-    private void OnDistanceGoldChange(int n2)
+    /// <param name="amount"></param>
+    private void OnDistanceGoldChange(int amount)
     {
-        UI_Txt_distanceGold.text = "" + n2;
+        UI_Txt_distanceGold.text = "" + amount;
     }
 
     /// <summary>
     /// 总金币数量改变
     /// </summary>
-    /// <param name="n3"></param>
-    private void OnAllGoldChange(int n3)
+    /// <param name="amount"></param>
+    private void OnAllGoldChange(int amount)
     {
-        UI_Txt_allGold.text = "" + n3;
+        UI_Txt_allGold.text = "" + amount;
     }
 
     /// <summary>
     /// 分数数量改变
     /// </summary>
-    /// <param name="n4"></param>
-    private void OnScoreChange(int n4)
+    /// <param name="amount"></param>
+    private void OnScoreChange(int amount)
     {
-        UI_Txt_score.text = "" + n4;
+        UI_Txt_score.text = "" + amount;
     }
 
     /// <summary>
     /// 完成任务后得到的金币改变
     /// </summary>
-    /// <param name="n5"></param>
-    private void OnTaskawardGoldChange(int n5)
+    /// <param name="amount"></param>
+    private void OnTaskawardGoldChange(int amount)
     {
-        UI_Text_award.text = "" + n5;
+        UI_Text_award.text = "" + amount;
     }
 
     /// <summary>

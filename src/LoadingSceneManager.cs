@@ -16,22 +16,22 @@ public class LoadingSceneManager : MonoBehaviour {
     public Slider loadingSlider;
     public RectTransform pointerRoot;
 
-    private float[] sliderValues;
+    private float[] textFillValues;
     private AsyncOperation async;
-    private int nowProcess=0;
+    private int shownProgress=0;
     public static string currentSceneName=string.Empty;
     
-    private float time=1;
-    private float timpTmp;
+    private float textInterval=1;
+    private float textTimer;
     private int textIndex = 0;
 	// Use this for initialization
 	void Start () {
         // Fill levels cycled on the loading text image, one step per second.
-        sliderValues = new float[4];
-        sliderValues[0] = 0.75f;
-        sliderValues[1] = 0.83f;
-        sliderValues[2] = 0.92f;
-        sliderValues[3] = 1.0f;
+        textFillValues = new float[4];
+        textFillValues[0] = 0.75f;
+        textFillValues[1] = 0.83f;
+        textFillValues[2] = 0.92f;
+        textFillValues[3] = 1.0f;
 
         SetSchedule(0);
         StartCoroutine(loadScene());
@@ -57,12 +57,12 @@ public class LoadingSceneManager : MonoBehaviour {
 
         // The bar moves at most 1 percent per frame, so even an instant load takes at least 100
         // frames.
-        if (nowProcess < progress) {
-            nowProcess++;
+        if (shownProgress < progress) {
+            shownProgress++;
         }
 
-        SetSchedule(nowProcess / 100f);
-        if (nowProcess == 100) {
+        SetSchedule(shownProgress / 100f);
+        if (shownProgress == 100) {
             CancelInvoke("PointerRootUpdate");
             async.allowSceneActivation = true;
         }
@@ -77,17 +77,17 @@ public class LoadingSceneManager : MonoBehaviour {
     }
 
     void TextUpdate() {
-        timpTmp += Time.deltaTime;
+        textTimer += Time.deltaTime;
 
-        if (timpTmp >= time) {
-            timpTmp = 0;
+        if (textTimer >= textInterval) {
+            textTimer = 0;
             textIndex++;
-            if (textIndex >= sliderValues.Length) {
+            if (textIndex >= textFillValues.Length) {
                 textIndex = 0;
             }
         }
 
-        loadingTextImage.fillAmount = sliderValues[textIndex];
+        loadingTextImage.fillAmount = textFillValues[textIndex];
     }
     IEnumerator loadScene()
     {
@@ -99,8 +99,8 @@ public class LoadingSceneManager : MonoBehaviour {
 
     }
 
-    public void SetSchedule(float sch)
+    public void SetSchedule(float progress)
     {
-        loadingSlider.value = sch;
+        loadingSlider.value = progress;
     }
 }

@@ -85,43 +85,43 @@ public class MainPlaneUIManager : MonoBehaviour {
             ChoiseCarCameraController.instance.SetCameraState(state);
         }
 
-        // flag shows the main buttons and hides Return; isHome picks which start text is shown and
-        // is true only in GameModel.
-        bool isHome = false;
-        bool flag = true;
+        // showMainButtons shows the main buttons and hides Return; isGameModel picks which start
+        // text is shown and is true only in GameModel.
+        bool isGameModel = false;
+        bool showMainButtons = true;
         switch (state)
         {
             case MainSceneUIState.Home:
-                flag = true;
+                showMainButtons = true;
                 carportLayer.SetActive(false);
                 gameModelLayer.SetActive(false);
                 break;
             case MainSceneUIState.Carport:
-                flag = false;
+                showMainButtons = false;
                 carportLayer.SetActive(true);
                 gameModelLayer.SetActive(false);
                 break;
             case MainSceneUIState.GameModel:
-                isHome = true;
-                flag = false;
+                isGameModel = true;
+                showMainButtons = false;
                 carportLayer.SetActive(false);
                 gameModelLayer.SetActive(true);
 
                 break;
             // Unknown states hide the main buttons and show Return.
             default:
-                flag = false;
+                showMainButtons = false;
                 break;
         }
 
-        ReturnButton.SetActive(!flag);
+        ReturnButton.SetActive(!showMainButtons);
         // Expects gameStartText to hold at least two entries.
-        gameStartText[0].SetActive(!isHome);
-        gameStartText[1].SetActive(isHome);
+        gameStartText[0].SetActive(!isGameModel);
+        gameStartText[1].SetActive(isGameModel);
 
         foreach (var button in buttons)
         {
-            button.SetActive(flag);
+            button.SetActive(showMainButtons);
         }
     }
 
