@@ -417,14 +417,14 @@ public partial class CarController : MonoBehaviour
     public PlatformObject GetCrossroad(PlatformObject platformObject)
     {
         PlatformObject mPlatformObject = platformObject;
-        bool boo = false;
+        bool hasTurn = false;
         // The loop walks up the transform parents until it finds a platform with a turn. It
         // returns null when no parent has a PlatformObject. The first step reads from the
         // argument, so the argument must not be null.
         do
         {
-            boo = mPlatformObject.leftTurn || mPlatformObject.rightTurn;
-            if (!boo)
+            hasTurn = mPlatformObject.leftTurn || mPlatformObject.rightTurn;
+            if (!hasTurn)
             {
                 var parent = mPlatformObject.transform.parent;
                 if (parent)
@@ -495,8 +495,8 @@ public partial class CarController : MonoBehaviour
 
         float dis = 0;
         float dis2 = 0;
-        Vector3 mP1 = Vector3.zero;
-        Vector3 mP2 = Vector3.zero;
+        Vector3 frontHitPoint = Vector3.zero;
+        Vector3 rearHitPoint = Vector3.zero;
         Vector3 ray = Vector3.zero;
         bool isForntSucceded = false;
         bool isBehindSucceded = false;
@@ -513,7 +513,7 @@ public partial class CarController : MonoBehaviour
         if (Physics.Raycast(ray, -Vector3.up, out _hit, Mathf.Infinity, platformLayer))
         {
             dis = _hit.distance;
-            mP1 = _hit.point;
+            frontHitPoint = _hit.point;
             isForntSucceded = true;
         }
 
@@ -529,13 +529,13 @@ public partial class CarController : MonoBehaviour
         if (Physics.Raycast(ray, -Vector3.up, out _hit, Mathf.Infinity, platformLayer | floorLayer))
         {
             dis2 = _hit.distance;
-            mP2 = _hit.point;
+            rearHitPoint = _hit.point;
             isBehindSucceded = true;
         }
 
         if (isForntSucceded && isBehindSucceded)
         {
-            Vector3 direction = mP1 - mP2;
+            Vector3 direction = frontHitPoint - rearHitPoint;
             CarDirection = direction;
             carEngineController.transform.rotation = Quaternion.LookRotation(direction.normalized);
             if (Physics.Raycast(thisTransform.position + capsuleCollider.center, -thisTransform.up, out _hit, Mathf.Infinity, platformLayer | floorLayer))
@@ -698,11 +698,10 @@ public partial class CarController : MonoBehaviour
 
         // The tilt is scaled by 4 and clamped, so a tilt of 0.25 already gives full steer. For
         // example, 0.1 gives 0.4. steerInput then eases toward this value at 5 per second.
-        float Input2 = x * 4;
-        float Input = Mathf.Clamp(Input2, -1, 1);
+        float targetSteer = Mathf.Clamp(x * 4, -1, 1);
 
-        inputSteerX = Input;
-        steerInput = Mathf.Lerp(steerInput, Input, 5 * Time.deltaTime);
+        inputSteerX = targetSteer;
+        steerInput = Mathf.Lerp(steerInput, targetSteer, 5 * Time.deltaTime);
 
         // Over a turn platform, the tilt rotates the car. Elsewhere it moves the world sideways
         // between lanes.
@@ -750,9 +749,9 @@ public partial class CarController : MonoBehaviour
         if (abovePlatform)
         {
             // At full tilt the car turns 180 degrees per second.
-            float turnF = 180 * f;
-            float moveF = turnF * Time.deltaTime;
-            thisTransform.Rotate(thisTransform.up, moveF);
+            float turnRate = 180 * f;
+            float turnAngle = turnRate * Time.deltaTime;
+            thisTransform.Rotate(thisTransform.up, turnAngle);
         }
 
         // Each turn trigger fires only once, because the last one hit is remembered in
@@ -779,31 +778,30 @@ public partial class CarController : MonoBehaviour
         // with how far the player tilts.
         if (thisTransform.rotation != targetRotation && !abovePlatform)
         {
-            float siteF = 0;
-            siteF = Time.deltaTime * 180 * Mathf.Abs(f);
-            thisTransform.rotation = Quaternion.RotateTowards(thisTransform.rotation, targetRotation, siteF);
+            float maxTurnStep = Time.deltaTime * 180 * Mathf.Abs(f);
+            thisTransform.rotation = Quaternion.RotateTowards(thisTransform.rotation, targetRotation, maxTurnStep);
         }
         return abovePlatform;
     }
     #endregion
 
-    public void ChangeSlots(float MoveDel)
+    public void ChangeSlots(float steer)
     {
-        carEngineController.SteerInput = MoveDel;
+        carEngineController.SteerInput = steer;
         Vector3 offset = infiniteObjectGenerator.GetTurnOffset();
         // A sine near 0 means the heading runs along world Z, so the sideways offset is on X.
         // Otherwise the offset is read on Z. Sideways motion stops once the offset reaches
         // ±slotDistance.
         var sinNum = Mathf.Sin(targetRotation.eulerAngles.y * Mathf.Deg2Rad);
         var cosNum = Mathf.Cos(targetRotation.eulerAngles.y * Mathf.Deg2Rad);
-        if (MoveDel < 0)
+        if (steer < 0)
         {
             if (Mathf.Abs(sinNum) < 0.1f)
             {
                 if (-cosNum * offset.x > -infiniteObjectGenerator.slotDistance)
                 {
                     infiniteObjectGenerator.SetMoveDirection(-thisTransform.right);
-                    infiniteObjectGenerator.MoveObjects(Mathf.Abs(MoveDel) * Time.deltaTime * horizontalSpeed);
+                    infiniteObjectGenerator.MoveObjects(Mathf.Abs(steer) * Time.deltaTime * horizontalSpeed);
                 }
             }
             else
@@ -811,18 +809,18 @@ public partial class CarController : MonoBehaviour
                 if (sinNum * offset.z > -infiniteObjectGenerator.slotDistance)
                 {
                     infiniteObjectGenerator.SetMoveDirection(-thisTransform.right);
-                    infiniteObjectGenerator.MoveObjects(Mathf.Abs(MoveDel) * Time.deltaTime * horizontalSpeed);
+                    infiniteObjectGenerator.MoveObjects(Mathf.Abs(steer) * Time.deltaTime * horizontalSpeed);
                 }
             }
         }
-        else if (MoveDel > 0)
+        else if (steer > 0)
         {
             if (Mathf.Abs(sinNum) < 0.1f)
             {
                 if (-cosNum * offset.x < infiniteObjectGenerator.slotDistance)
                 {
                     infiniteObjectGenerator.SetMoveDirection(thisTransform.right);
-                    infiniteObjectGenerator.MoveObjects(Mathf.Abs(MoveDel) * Time.deltaTime * horizontalSpeed);
+                    infiniteObjectGenerator.MoveObjects(Mathf.Abs(steer) * Time.deltaTime * horizontalSpeed);
                 }
             }
             else
@@ -830,7 +828,7 @@ public partial class CarController : MonoBehaviour
                 if (sinNum * offset.z < infiniteObjectGenerator.slotDistance)
                 {
                     infiniteObjectGenerator.SetMoveDirection(thisTransform.right);
-                    infiniteObjectGenerator.MoveObjects(Mathf.Abs(MoveDel) * Time.deltaTime * horizontalSpeed);
+                    infiniteObjectGenerator.MoveObjects(Mathf.Abs(steer) * Time.deltaTime * horizontalSpeed);
                 }
             }
         }
@@ -846,8 +844,8 @@ public partial class CarController : MonoBehaviour
         thisTransform.forward = forward;
         targetRotation = thisTransform.rotation;
         UpdateTargetPosition(targetRotation.eulerAngles.y);
-        Vector3 eulerAngles = thisTransform.position;
-        eulerAngles.Set(targetPosition.x, thisTransform.position.y, targetPosition.z);
+        Vector3 position = thisTransform.position;
+        position.Set(targetPosition.x, thisTransform.position.y, targetPosition.z);
     }
 
     private Vector3 GetCurvePoint(float distance, bool updateMapIndex)

@@ -54,7 +54,7 @@ public class CarPlayerController : MonoBehaviour
     /// Full life is 50; LifeValue divides by 50 to get the UI fraction, so change both together.
     /// </summary>
     float lifeValue = 50;
-    float time = 0;
+    float lastHitTime = 0;
     /// <summary>
     /// Minimum seconds between two collisions that cost life; hits inside this window are ignored.
     /// </summary>
@@ -105,7 +105,7 @@ public class CarPlayerController : MonoBehaviour
     {
         // Bit mask for the single "Platform" layer, so the ground raycasts only hit road pieces.
         platformLayer = (LayerMask)(1 << LayerMask.NameToLayer("Platform"));
-        time = Time.time;
+        lastHitTime = Time.time;
 
         Transform tra = transform.Find("Particles");
         if (tra)
@@ -137,7 +137,7 @@ public class CarPlayerController : MonoBehaviour
         //获取汽车的初始位置以及初始朝向,以及初始的运动状态等参数  
         startPosition = transform.position;
         startRotation = transform.rotation;
-        vehicleControllerV3.steerAngle = 30;
+        vehicleControllerV3.steerAngle = maxSteerAngle;
 
     }
     public void SetCarIn(bool carIn)
@@ -230,12 +230,9 @@ public class CarPlayerController : MonoBehaviour
         // meant to hit.
         if (Physics.Raycast(transform.position + transform.up, -transform.up, out hit, float.PositiveInfinity, platformLayer))
         {
-            PlatformObject po = null;
+            PlatformObject po = hit.transform.GetComponent<PlatformObject>();
 
-            PlatformObject hitpo = hit.transform.GetComponent<PlatformObject>();
-            po = hitpo;
-
-            if (hitpo != null)
+            if (po != null)
             {
                 if (po.straight)
                 {
@@ -473,10 +470,9 @@ public class CarPlayerController : MonoBehaviour
             }
             else
             {
-                float distance = (speed - minspeed) / (60 - minspeed);
-                distance = Mathf.Clamp01(distance);
-                float angle = 30 - 20 * distance;
-                vehicleControllerV3.steerAngle = angle;
+                float speedFraction = (speed - minspeed) / (60 - minspeed);
+                speedFraction = Mathf.Clamp01(speedFraction);
+                vehicleControllerV3.steerAngle = maxSteerAngle - (maxSteerAngle - minSteerAngle) * speedFraction;
             }
         }
 
@@ -488,13 +484,9 @@ public class CarPlayerController : MonoBehaviour
     //持续计算汽车从上次生成道路到玩家放置障碍砖这一过程车辆行驶的总距离  
     float CalculateCarMoveDistance()
     {
-        float distance = 0.0f;
-
         currentRoadDistance = Vector3.Distance(transform.position, m_CarStartPosition);
 
-        distance = currentRoadDistance + allDistance;
-
-        return distance;
+        return currentRoadDistance + allDistance;
     }
 
     public void CoinCollected(bool primaryCoin)
@@ -543,7 +535,7 @@ public class CarPlayerController : MonoBehaviour
             return;
         }
         // Collisions within the cooldown cost nothing and do not restart it.
-        if (Time.time - time > timeRate)
+        if (Time.time - lastHitTime > timeRate)
         {
             cameraController.Shake();
             LifeValue -= v;
@@ -554,7 +546,7 @@ public class CarPlayerController : MonoBehaviour
                 DisableSamething();
                 OnCarCrash();
             }
-            time = Time.time;
+            lastHitTime = Time.time;
         }
     }
     /// <summary>
@@ -691,8 +683,8 @@ public class CarPlayerController : MonoBehaviour
     void OnCollisionEnter(Collision collision)
     {
         // Collision speed is the damage, e.g. a 12 m/s impact costs 12 life.
-        float distance = collision.relativeVelocity.magnitude;
-        ObstacleCollision(distance);
+        float impactSpeed = collision.relativeVelocity.magnitude;
+        ObstacleCollision(impactSpeed);
         carPlayerParticlesController.On_CollisionEnter(collision);
     }
     void OnCollisionStay(Collision collision)
