@@ -203,15 +203,15 @@ public class AICarController : MonoBehaviour
         float t_value = 0;
         if (m_driving && !m_Pause)
         {
-            Vector3 offsetTargetPos = Vector3.zero;
+            Vector3 targetPos = Vector3.zero;
             // Without a target the aim point is the world origin.
             if (m_target != null)
             {
-                offsetTargetPos = m_target.position;
+                targetPos = m_target.position;
             }
 
             //1.偏移方向
-            Vector3 t_targetDirection = transform.InverseTransformPoint(offsetTargetPos);
+            Vector3 t_targetDirection = transform.InverseTransformPoint(targetPos);
             // Atan2(x, z) is the signed angle from the forward axis, positive to the right. At
             // 0.05 per degree, 20° already gives full lock.
             float angle = (Mathf.Atan2(t_targetDirection.x, t_targetDirection.z)) * Mathf.Rad2Deg;

@@ -127,9 +127,9 @@ public class AICarManager : MonoBehaviour
         // Draws without replacement: each type is used once before the pool refills, e.g. with 4
         // types the next three picks are the other three in random order.
         int randomIndex = Random.Range(0, indexArray.Count);
-        int num = (int)indexArray[randomIndex];
-        indexArray.Remove(num);
-        return num;
+        int carTypeIndex = (int)indexArray[randomIndex];
+        indexArray.Remove(carTypeIndex);
+        return carTypeIndex;
     }
     /// <summary>
     /// 从对象池中获取
@@ -615,10 +615,10 @@ public class RoadPlatform : MonoBehaviour
     public void LoadAICars(ContainerPointManager containerPointManager, AICarContainer aiCarContainer, ContainerPoint containerPoint)
     {
         //new物体
-        AICarContainer obj = Instantiate(aiCarContainer.transform, containerPoint.transform.position, containerPoint.transform.rotation).GetComponent<AICarContainer>();
-        for (int i = 0; i < obj.aiCars.Length; i++)
+        AICarContainer containerCopy = Instantiate(aiCarContainer.transform, containerPoint.transform.position, containerPoint.transform.rotation).GetComponent<AICarContainer>();
+        for (int i = 0; i < containerCopy.aiCars.Length; i++)
         {
-            AICarCreatePoint createPoint = obj.aiCars[i];
+            AICarCreatePoint createPoint = containerCopy.aiCars[i];
             if (createPoint != null)
             {
                 // The type chosen is stored on the create point before the car is fetched with it.
@@ -639,7 +639,7 @@ public class RoadPlatform : MonoBehaviour
         }
         // The container copy only supplies spawn positions; it is destroyed once its cars have
         // been taken from the pool.
-        Destroy(obj.gameObject);
+        Destroy(containerCopy.gameObject);
     }
     public void ShowExitGuideboard(bool show)
     {
@@ -1059,14 +1059,14 @@ public class CarTurnTrigger : MonoBehaviour
             {
                 // Picks right or left at random, then flips to the other side if the platform does
                 // not allow the chosen turn.
-                bool direction = Random.value > .5f;
-                if ((direction && !platform.rightTurn) ||
-                    (!direction && !platform.leftTurn))
+                bool rightTurn = Random.value > .5f;
+                if ((rightTurn && !platform.rightTurn) ||
+                    (!rightTurn && !platform.leftTurn))
                 {
-                    direction = !direction;
+                    rightTurn = !rightTurn;
                 }
 
-                CarController.instance.Turn(direction, false);
+                CarController.instance.Turn(rightTurn, false);
                 hasTurned = true;
             }
         }
@@ -1297,25 +1297,24 @@ public class ShamoFloorManager : MonoBehaviour
 public class ShowFPSInfo : MonoBehaviour
 {
     public UnityEngine.UI.Text tvFpsInfo;
-    int count;
-    float deltaTime;
+    int frameCount;
+    float elapsed;
     public float showTime = 1;
     void Update()
     {
-        count++;
-        deltaTime += Time.deltaTime;
-        if (deltaTime >= showTime)
+        frameCount++;
+        elapsed += Time.deltaTime;
+        if (elapsed >= showTime)
         {
             //帧数
-            float fps = count / deltaTime;
+            float fps = frameCount / elapsed;
             //一帧的毫秒数
-            float ms = deltaTime * 1000f / count;
-            string text = string.Format(" FPS：{0:0.0} ms ({1:0.} 帧每秒)", ms, fps);
-            tvFpsInfo.text = text;
-            count = 0;
+            float ms = elapsed * 1000f / frameCount;
+            tvFpsInfo.text = string.Format(" FPS：{0:0.0} ms ({1:0.} 帧每秒)", ms, fps);
+            frameCount = 0;
             // Subtracting showTime instead of zeroing keeps the overshoot, so a window that ran
             // 1.02 s with showTime 1 starts the next window at 0.02 s.
-            deltaTime -= showTime;
+            elapsed -= showTime;
         }
     }
 }

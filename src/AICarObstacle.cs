@@ -35,7 +35,7 @@ public class AICarObstacle : ObstacleObject {
     private int floorLayer;
     private int aiCarLayer;
 
-    private BoxCollider capsuleCollider;
+    private BoxCollider boxCollider;
     private float overrideSizeX;
     private int obstacleLayer;
     private float RoadWidth;
@@ -74,7 +74,7 @@ public class AICarObstacle : ObstacleObject {
     public override void Start() {
         base.Start();
         forwardSpeed = 10;
-        capsuleCollider = GetComponent<BoxCollider>();        
+        boxCollider = GetComponent<BoxCollider>();        
         
         thisRigidbody = GetComponent<Rigidbody>();
         if (!thisRigidbody) {
@@ -200,9 +200,9 @@ public class AICarObstacle : ObstacleObject {
     void UpdatePosition() {
         Vector3 pivotPosition = Vector3.zero;
         RaycastHit hit;
-        if (Physics.Raycast(transform.position + capsuleCollider.center, -transform.up, out hit, Mathf.Infinity, 1 << platformLayer)) {
+        if (Physics.Raycast(transform.position + boxCollider.center, -transform.up, out hit, Mathf.Infinity, 1 << platformLayer)) {
             SetParent(hit.collider.transform);
-        } else if (Physics.Raycast(transform.position + capsuleCollider.center, -transform.up, out hit, Mathf.Infinity, 1 << floorLayer)) 
+        } else if (Physics.Raycast(transform.position + boxCollider.center, -transform.up, out hit, Mathf.Infinity, 1 << floorLayer)) 
         {
             SetParent(hit.collider.transform);
         }
@@ -222,10 +222,10 @@ public class AICarObstacle : ObstacleObject {
 
 	void CarMove(){
 		if (targetAICarPathPoint != null) {
-			Vector3 r = (targetAICarPathPoint.transform.position - transform.position);
+			Vector3 toTarget = (targetAICarPathPoint.transform.position - transform.position);
 			// Blends the facing toward the target point by a fraction of deltaTime each frame.
 			// This gives a gradual turn rather than a snap.
-			transform.forward = Vector3.Lerp (transform.forward, r, Time.deltaTime);
+			transform.forward = Vector3.Lerp (transform.forward, toTarget, Time.deltaTime);
 		} 
 		float speed = CalculateSpeed ();
 		Vector3 move = (transform.forward * Time.deltaTime * speed);
@@ -322,22 +322,22 @@ public class AICarObstacle : ObstacleObject {
 
     private float RaycastByPosition(RaycastHit hit) {
         float slot = targetPositionX;
-        GameObject hitObj2 = hit.collider.gameObject;
+        GameObject newHitObj = hit.collider.gameObject;
 
         // The side offset is only recalculated when a new obstacle is hit. While the same object
         // stays in front, the previous targetPositionX is returned.
-        if (hitObj != hitObj2) {
-            hitObj = hitObj2;
+        if (hitObj != newHitObj) {
+            hitObj = newHitObj;
             Vector3 hitSize = hitObj.GetComponent<Renderer>().bounds.size;
 
             Vector3 hitLocalPosition = hit.collider.transform.localPosition;
 
-            Vector3 thisForward = transform.TransformDirection(Vector3.right);
+            Vector3 thisRight = transform.TransformDirection(Vector3.right);
             Vector3 targetDir = hitObj.transform.position - transform.position;
             // An obstacle on the right side, by the dot product with this car's right axis, is
             // passed on its right. If that would exceed RoadWidth, the car passes on the other
             // side. The 0.01 keeps the two bounds from touching.
-            if (Vector3.Dot(thisForward, targetDir) >= 0) {
+            if (Vector3.Dot(thisRight, targetDir) >= 0) {
                 var right = hitLocalPosition.x + (hitSize.x/2) + (overrideSize.x/2) + 0.01f;                
                 if (right > RoadWidth) {
                     slot = hitLocalPosition.x - (hitSize.x/2) - (overrideSize.x / 2) - 0.01f;                    
@@ -364,7 +364,7 @@ public class AICarObstacle : ObstacleObject {
         
         float frontDistance = 0f;
         float rearDistance = 0f;
-        Vector3 carPosition = Vector3.zero;
+        Vector3 frontPosition = Vector3.zero;
         Vector3 rearPosition = Vector3.zero;
         Vector3 rayTran = Vector3.zero;
 
@@ -377,7 +377,7 @@ public class AICarObstacle : ObstacleObject {
             // points gives the car body's pitch along the slope.
             if (Physics.Raycast(rayTran, -Vector3.up, out hit, Mathf.Infinity, (1 << platformLayer) | (1 << floorLayer))) {
                 frontDistance = hit.distance;
-                carPosition = hit.point;
+                frontPosition = hit.point;
                 isFontPointDown = true;
             }
 
@@ -391,7 +391,7 @@ public class AICarObstacle : ObstacleObject {
             
             Vector3 carPositionNew = thisRigidbody.position;
             if (isFontPointDown && isRearPointDowd) {                
-                var carDir = carPosition - rearPosition;
+                var carDir = frontPosition - rearPosition;
                 CarDirection = carDir;
 
                 carTransform.rotation = Quaternion.LookRotation(carDir.normalized);
@@ -401,7 +401,7 @@ public class AICarObstacle : ObstacleObject {
                 Vector3 carLocalRotationEuler = carLocalRotation.eulerAngles;
                 carLocalRotationEuler.Set(carTransform.localRotation.eulerAngles.x, 0, carTransform.localRotation.eulerAngles.y);
                 
-                if (Physics.Raycast(thisRigidbody.position + capsuleCollider.center, -transform.up, out hit, Mathf.Infinity, (1 << platformLayer) | (1 << floorLayer))) {
+                if (Physics.Raycast(thisRigidbody.position + boxCollider.center, -transform.up, out hit, Mathf.Infinity, (1 << platformLayer) | (1 << floorLayer))) {
                     deltaHeight = hit.distance;
                 } 
                 // If the ray misses, hit still holds the rear hit from above, so the y position
@@ -414,7 +414,7 @@ public class AICarObstacle : ObstacleObject {
                 
             } else {
                 carTransform.localRotation.eulerAngles.Set(0, 0, 0);
-                if (Physics.Raycast(transform.position + capsuleCollider.center, -transform.up, out hit, Mathf.Infinity, (1 << platformLayer) | (1 << floorLayer))) {
+                if (Physics.Raycast(transform.position + boxCollider.center, -transform.up, out hit, Mathf.Infinity, (1 << platformLayer) | (1 << floorLayer))) {
                     deltaHeight = hit.distance;                    
                     carPositionNew.y = hit.point.y;
                     carPositionNew = carPositionNew + pivotOffset;                
@@ -464,8 +464,8 @@ public class AICarObstacle : ObstacleObject {
 		if(aiCarPath!=null)
 		{
 			// pick up a path
-			int rdom = UnityEngine.Random.Range(0,aiCarPath.aiCarPathsPoints.Length);
-			currentPathPoints = aiCarPath.aiCarPathsPoints[rdom];
+			int pathsIndex = UnityEngine.Random.Range(0,aiCarPath.aiCarPathsPoints.Length);
+			currentPathPoints = aiCarPath.aiCarPathsPoints[pathsIndex];
 			targetAICarPathPoint = currentPathPoints.aiCarPathPoints[0].GetComponent<AICarPathPoint>();
 		}
 		else

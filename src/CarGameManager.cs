@@ -156,9 +156,7 @@ public class CarGameManager : MonoBehaviour
 
 	public int CoinCollected()
 	{
-		int primaryCoinValue = powerUpManager.IsPowerUpActive(PowerUpTypes.DoubleCoin) ? 2 : 1;
-
-		return primaryCoinValue;
+		return powerUpManager.IsPowerUpActive(PowerUpTypes.DoubleCoin) ? 2 : 1;
 	}
 
     public void CoinCollected(int coinValue, bool primaryCoin)

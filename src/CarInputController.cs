@@ -11,7 +11,7 @@ public class CarInputController : MonoBehaviour
     public static CarInputController instance;
 
     RCC_CarControllerV3 vehicleControllerV3;
-    float wheelAngle;
+    float wheelInput;
     float pandelBrake;
 
     public MyCarWheel carWheel;
@@ -74,7 +74,7 @@ public class CarInputController : MonoBehaviour
     {
         if (carWheel)
         {
-            wheelAngle = carWheel.OutputValue;
+            wheelInput = carWheel.OutputValue;
             t_CarWheel.rotation = Quaternion.Euler(
                 t_CarWheel.rotation.eulerAngles.x,
                 t_CarWheel.rotation.eulerAngles.y,
@@ -84,7 +84,7 @@ public class CarInputController : MonoBehaviour
 
         if (vehicleControllerV3)
         {
-            vehicleControllerV3.steerInput = wheelAngle;
+            vehicleControllerV3.steerInput = wheelInput;
         }
         // Gas and brakes are written every frame, so values set by the touch handlers persist
         // until the next event.

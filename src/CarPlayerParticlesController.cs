@@ -24,9 +24,9 @@ public class CarPlayerParticlesController : MonoBehaviour
     {
         showerParticle.transform.position = collision.contacts[0].point;
         // Burst size grows with impact speed: 10 m/s allows 20 particles.
-        float speed = collision.relativeVelocity.magnitude *2;
+        float particleCount = collision.relativeVelocity.magnitude *2;
         ParticleSystem.MainModule mp = showerParticle.main;
-        mp.maxParticles = (int)speed;
+        mp.maxParticles = (int)particleCount;
 
         showerParticle.Play();
     }

@@ -46,9 +46,9 @@ public class ChoiseCarCamera : MonoBehaviour
     private float DoubleTouchLastDis;
 
     private ChoiseCarCameraMode _ChoiseCarCameraMode;
-    private float autoRotateDamping = 30f;
+    private float autoRotateSpeed = 30f;
     private float waitTime = 3f;
-    private float ctime;
+    private float idleTime;
 
     void Start()
     {
@@ -66,17 +66,17 @@ public class ChoiseCarCamera : MonoBehaviour
         //任何操作都重新估时，超过规定时间启用AUTO模式(摄像机环绕物体)
         if (_ChoiseCarCameraMode == ChoiseCarCameraMode.AUTO)
         {
-            // The auto orbit turns 30 degrees per second and eases pitch toward 20. ctime is held
-            // at 0 so the idle timer restarts once the player takes control.
-            x -= autoRotateDamping * Time.deltaTime;
+            // The auto orbit turns 30 degrees per second and eases pitch toward 20. idleTime is
+            // held at 0 so the idle timer restarts once the player takes control.
+            x -= autoRotateSpeed * Time.deltaTime;
             y = Mathf.LerpAngle(y, 20, Time.deltaTime); //随时间插值旋转角度
-            ctime = 0;
+            idleTime = 0;
         }
         else
         {
             // After waitTime (3 s) with no swipe input, the camera goes back to the auto orbit.
-            ctime += Time.deltaTime;
-            if (ctime >= waitTime)
+            idleTime += Time.deltaTime;
+            if (idleTime >= waitTime)
             {
                 _ChoiseCarCameraMode = ChoiseCarCameraMode.AUTO;
             }
@@ -135,8 +135,8 @@ public class ChoiseCarCamera : MonoBehaviour
                 }
 
                 // 通过上下滑动的值的大小来判断物体远离还是靠近
-                float touchOffset01 = DoubleTouchCurrentDis - DoubleTouchLastDis;
-                distance += touchOffset01 > 0 ? -1 : 1;
+                float pinchDelta = DoubleTouchCurrentDis - DoubleTouchLastDis;
+                distance += pinchDelta > 0 ? -1 : 1;
 
                 DoubleTouchLastDis = DoubleTouchCurrentDis;
             }
@@ -189,7 +189,7 @@ public class ChoiseCarCamera : MonoBehaviour
         {
             _ChoiseCarCameraMode = ChoiseCarCameraMode.HADE;
         }
-        ctime = 0;
+        idleTime = 0;
     }
     void On_Swipe(Gesture gesture)
 	{ 
@@ -210,12 +210,12 @@ public class ChoiseCarCamera : MonoBehaviour
 
         ptCache = ptNew;
 
-        ctime = 0;
+        idleTime = 0;
     }
 
     void On_SwipeEnd(Gesture gesture)
     {
-        ctime = 0;
+        idleTime = 0;
     }
 
     private enum ChoiseCarCameraMode
