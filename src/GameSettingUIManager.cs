@@ -76,36 +76,36 @@ public class GameSettingUIManager : PopUpWindow {
         GameData.Instance().systemProperty.Language = SystemLanguage.JP;
     }
 
-    public void OnMusicValueChange(bool b)
+    public void OnMusicValueChange(bool isOn)
     {
         ButtonAudioManager.instance.PlayButtonSoundEffect();
 
         // Writing isOn with the same value does not invoke the handler again, so this does not
         // loop.
-        toggle_Music.isOn = b;
+        toggle_Music.isOn = isOn;
 
         if (audioSource)
         {
-            audioSource.mute = !b;
+            audioSource.mute = !isOn;
         }
 
         // Kept in memory only until the panel is closed.
-        GameData.Instance().systemProperty.IsMusicOpen = b;
+        GameData.Instance().systemProperty.IsMusicOpen = isOn;
     }
 
-    public void OnSoundValueChange(bool b)
+    public void OnSoundValueChange(bool isOn)
     {
         ButtonAudioManager.instance.PlayButtonSoundEffect();
 
-        toggle_Sound.isOn = b;
-        GameData.Instance().systemProperty.IsSoundOpen = b;
+        toggle_Sound.isOn = isOn;
+        GameData.Instance().systemProperty.IsSoundOpen = isOn;
     }
 
-    public void OnMusicSliderValueChange(float f)
+    public void OnMusicSliderValueChange(float value)
     {
     }
 
-    public void OnSoundSliderValueChange(float f)
+    public void OnSoundSliderValueChange(float value)
     {
     }
 

@@ -16,9 +16,9 @@ public class GuideSignAnimation : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        Vector2 vect2 = mainMaterial.mainTextureOffset;
-        float x = vect2.x;
-        float y = vect2.y;
+        Vector2 offset = mainMaterial.mainTextureOffset;
+        float x = offset.x;
+        float y = offset.y;
 
         // Adding a whole texture width keeps the offset near [-1, 0] so it doesn't keep growing;
         // at speed 2 and 60 fps it moves about 0.033 per frame.

@@ -25,14 +25,14 @@ public class LevelDataManager
         allMileage += md;
     }
 
-    public void AddUseTime(float _At)
+    public void AddUseTime(float time)
     {
-        allTime += _At;
+        allTime += time;
     }
 
-    public void AddCollectedGoldCount(int _count)
+    public void AddCollectedGoldCount(int count)
     {
-        collectGoldCount += _count;
+        collectGoldCount += count;
     }
 
 }

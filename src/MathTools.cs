@@ -4,27 +4,28 @@ public class MathTools
 {
     /// <summary>
     /// Brings an angle into [min, max], shifting by 360 as needed. If it still falls outside, it
-    /// returns whichever bound is nearer. For example, a=200, min=-30, max=30: the angle becomes
-    /// -160, then 200 again; 200 minus the midpoint 0 is not below 180, so the result is min (-30).
+    /// returns whichever bound is nearer. For example, angle=200, min=-30, max=30: the angle
+    /// becomes -160, then 200 again; 200 minus the midpoint 0 is not below 180, so the result is
+    /// min (-30).
     /// </summary>
-    public static float ClampAngle(float a, float min, float max)
+    public static float ClampAngle(float angle, float min, float max)
     {
         // Unwraps a range that crosses 0, such as min 350, max 10, into max 370.
         while (max < min)
         {
             max += 360f;
         }
-        while (a > max)
+        while (angle > max)
         {
-            a -= 360f;
+            angle -= 360f;
         }
-        while (a < min)
+        while (angle < min)
         {
-            a += 360f;
+            angle += 360f;
         }
-        if (a > max)
+        if (angle > max)
         {
-            if (a - (max + min) * 0.5f < 180f)
+            if (angle - (max + min) * 0.5f < 180f)
             {
                 return max;
             }
@@ -32,7 +33,7 @@ public class MathTools
         }
         else
         {
-            return a;
+            return angle;
         }
     }
 
@@ -40,33 +41,33 @@ public class MathTools
     /// Compares raw Euler angles component by component, so 359 and 1 count as far apart even
     /// though they are 2 degrees apart.
     /// </summary>
-    public static bool EqualValues(Transform trans1, Transform trans2, float value)
+    public static bool EqualValues(Transform trans1, Transform trans2, float tolerance)
     {
         bool result = false;
-        value = Mathf.Abs(value);
-        if (Mathf.Abs(trans1.position.x - trans2.position.x) < value && Mathf.Abs(trans1.position.y - trans2.position.y) < value && Mathf.Abs(trans1.position.z - trans2.position.z) < value && Mathf.Abs(trans1.eulerAngles.x - trans2.eulerAngles.x) < value && Mathf.Abs(trans1.eulerAngles.y - trans2.eulerAngles.y) < value && Mathf.Abs(trans1.eulerAngles.z - trans2.eulerAngles.z) < value)
+        tolerance = Mathf.Abs(tolerance);
+        if (Mathf.Abs(trans1.position.x - trans2.position.x) < tolerance && Mathf.Abs(trans1.position.y - trans2.position.y) < tolerance && Mathf.Abs(trans1.position.z - trans2.position.z) < tolerance && Mathf.Abs(trans1.eulerAngles.x - trans2.eulerAngles.x) < tolerance && Mathf.Abs(trans1.eulerAngles.y - trans2.eulerAngles.y) < tolerance && Mathf.Abs(trans1.eulerAngles.z - trans2.eulerAngles.z) < tolerance)
         {
             result = true;
         }
         return result;
     }
 
-    public static bool EqualValues(Vector3 vec1, Vector3 vec2, float v)
+    public static bool EqualValues(Vector3 vec1, Vector3 vec2, float tolerance)
     {
         bool result = false;
-        v = Mathf.Abs(v);
-        if (Mathf.Abs(vec1.x - vec2.x) < v && Mathf.Abs(vec1.y - vec2.y) < v && Mathf.Abs(vec1.z - vec2.z) < v)
+        tolerance = Mathf.Abs(tolerance);
+        if (Mathf.Abs(vec1.x - vec2.x) < tolerance && Mathf.Abs(vec1.y - vec2.y) < tolerance && Mathf.Abs(vec1.z - vec2.z) < tolerance)
         {
             result = true;
         }
         return result;
     }
 
-    public static bool EqualValues(Quaternion qua1, Quaternion qua2, float v)
+    public static bool EqualValues(Quaternion qua1, Quaternion qua2, float tolerance)
     {
         bool result = false;
-        v = Mathf.Abs(v);
-        if (Mathf.Abs(qua1.eulerAngles.x - qua2.eulerAngles.x) < v && Mathf.Abs(qua1.eulerAngles.y - qua2.eulerAngles.y) < v && Mathf.Abs(qua1.eulerAngles.z - qua2.eulerAngles.z) < v)
+        tolerance = Mathf.Abs(tolerance);
+        if (Mathf.Abs(qua1.eulerAngles.x - qua2.eulerAngles.x) < tolerance && Mathf.Abs(qua1.eulerAngles.y - qua2.eulerAngles.y) < tolerance && Mathf.Abs(qua1.eulerAngles.z - qua2.eulerAngles.z) < tolerance)
         {
             result = true;
         }
@@ -115,17 +116,17 @@ public class MathTools
 
     /// <summary>
     /// Gives the signed angle in the XZ plane between forward and the target, from 0 to 180. It is
-    /// negative when the 2D cross term dx is positive.
+    /// negative when the 2D cross term is positive.
     /// </summary>
     public static float CalcDirectionOffset(Vector3 targetDirection,Vector3 forward)
     {
         Vector2 vectorXZ = new Vector2(forward.x, forward.z);
         Vector2 targetVectorXZ = new Vector2(targetDirection.x, targetDirection.z);
         float directionOffset = Vector2.Angle(vectorXZ, targetVectorXZ);
-        float dx = (targetVectorXZ.x * vectorXZ.y) - (vectorXZ.x * targetVectorXZ.y);
+        float cross = (targetVectorXZ.x * vectorXZ.y) - (vectorXZ.x * targetVectorXZ.y);
 
 
-        if (dx > 0)
+        if (cross > 0)
         {
             directionOffset = -directionOffset;
         }
@@ -138,13 +139,9 @@ public class MathTools
     /// </summary>
     public static float GetVect2DistanceByVector3(Vector3 vec1,Vector3 vec2)
     {
-        float vectDistance = 0f;
-
         Vector2 tempVector2_1 = new Vector2(vec1.x, vec1.z);
         Vector2 tempVector2_2 = new Vector2(vec2.x, vec2.z);
 
-        vectDistance = Vector2.Distance(tempVector2_1,tempVector2_2);
-
-        return vectDistance;
+        return Vector2.Distance(tempVector2_1,tempVector2_2);
     }
 }

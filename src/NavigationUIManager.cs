@@ -102,8 +102,7 @@ public class NavigationUIManager : MonoBehaviour
     {
         // Rounds up to whole metres, then integer division drops to a multiple of ten: 87.3
         // becomes 88, then 80.
-        string result = Mathf.CeilToInt(distance) / 10 * 10 + "m";
-        hint.text = result;
+        hint.text = Mathf.CeilToInt(distance) / 10 * 10 + "m";
     }
 
 

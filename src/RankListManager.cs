@@ -42,8 +42,7 @@ public class RankListManager : MonoBehaviour
         //可是区域的高度 = Viewport的高度
         viewPointHeight = rankListScrollRect.viewport.rect.height;
         //scrollbar的size属性 = viewPorot的高度 / 整个排行榜的高度;
-        float size = viewPointHeight / allHeight;
-        rankListScrollBar.size = size;
+        rankListScrollBar.size = viewPointHeight / allHeight;
     }
 
     /// <summary>

@@ -15,8 +15,7 @@ public class ScreenAdaptation : MonoBehaviour {
 
         screenWithTemp = Screen.width; //获取屏幕宽度
         screenHeightTemp = Screen.height;//获取屏幕高度
-        float temp = baseAspectRatio / (screenWithTemp / screenHeightTemp);
-        screenPixel = temp;
+        screenPixel = baseAspectRatio / (screenWithTemp / screenHeightTemp);
         canvasScalerTemp = gameObject.GetComponent<CanvasScaler>();
         // The ratio is never zero for a non-zero screen size, so in practice this branch leaves
         // the scaler matching on width (0).

@@ -25,7 +25,7 @@ public class TaskManager
     public Task GetTaskRandom()
     {
         // The upper bound is exclusive, giving 0 to 5 to match the six slots.
-        int index = Random.Range(0,6);
+        int index = Random.Range(0,taskList.Length);
         return taskList[index];
     }
 

@@ -31,8 +31,7 @@ public class TrafficLights : MonoBehaviour
         renderer.material.SetTextureScale("_MainTex", scaleExp);
 
         // Only enum values 0 and 1 can be drawn, and the light is rerolled on every enable.
-        int temp = Random.Range(0, 2);
-        lightType = (TrafficLightType)temp;
+        lightType = (TrafficLightType)Random.Range(0, 2);
         ShowLight(lightType);
     }
 

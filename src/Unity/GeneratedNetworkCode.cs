@@ -17,7 +17,7 @@ namespace Unity
     {
         ushort num = reader.ReadUInt16();
         instance.Clear();
-        for (ushort i = 0; ((int) i) < num; i = (ushort) (i + 1))
+        for (ushort i = 0; i < num; i = (ushort) (i + 1))
         {
             instance.AddInternal(instance.DeserializeItem(reader));
         }
@@ -32,7 +32,7 @@ namespace Unity
         writer.Write(count);
         for (ushort i = 0; i < count; i = (ushort) (i + 1))
         {
-            value.SerializeItem(writer, value.GetItem((int) i));
+            value.SerializeItem(writer, value.GetItem(i));
         }
     }
 
@@ -41,7 +41,7 @@ namespace Unity
     {
         ushort num = reader.ReadUInt16();
         instance.Clear();
-        for (ushort i = 0; ((int) i) < num; i = (ushort) (i + 1))
+        for (ushort i = 0; i < num; i = (ushort) (i + 1))
         {
             instance.AddInternal(instance.DeserializeItem(reader));
         }
@@ -54,7 +54,7 @@ namespace Unity
         writer.Write(count);
         for (ushort i = 0; i < count; i = (ushort) (i + 1))
         {
-            value.SerializeItem(writer, value.GetItem((int) i));
+            value.SerializeItem(writer, value.GetItem(i));
         }
     }
 
@@ -77,7 +77,7 @@ namespace Unity
             writer.Write(num);
             for (ushort i = 0; i < value.Length; i = (ushort) (i + 1))
             {
-                writer.Write(value[(int) i]);
+                writer.Write(value[i]);
             }
         }
     }
@@ -106,7 +106,7 @@ namespace Unity
     {
         ushort num = reader.ReadUInt16();
         instance.Clear();
-        for (ushort i = 0; ((int) i) < num; i = (ushort) (i + 1))
+        for (ushort i = 0; i < num; i = (ushort) (i + 1))
         {
             instance.AddInternal(instance.DeserializeItem(reader));
         }
@@ -119,7 +119,7 @@ namespace Unity
         writer.Write(count);
         for (ushort i = 0; i < count; i = (ushort) (i + 1))
         {
-            value.SerializeItem(writer, value.GetItem((int) i));
+            value.SerializeItem(writer, value.GetItem(i));
         }
     }
 
@@ -128,7 +128,7 @@ namespace Unity
     {
         ushort num = reader.ReadUInt16();
         instance.Clear();
-        for (ushort i = 0; ((int) i) < num; i = (ushort) (i + 1))
+        for (ushort i = 0; i < num; i = (ushort) (i + 1))
         {
             instance.AddInternal(instance.DeserializeItem(reader));
         }
@@ -141,7 +141,7 @@ namespace Unity
         writer.Write(count);
         for (ushort i = 0; i < count; i = (ushort) (i + 1))
         {
-            value.SerializeItem(writer, value.GetItem((int) i));
+            value.SerializeItem(writer, value.GetItem(i));
         }
     }
 
@@ -295,7 +295,7 @@ namespace Unity
             writer.Write(num);
             for (ushort i = 0; i < value.Length; i = (ushort) (i + 1))
             {
-                writer.Write(value[(int) i]);
+                writer.Write(value[i]);
             }
         }
     }

@@ -150,9 +150,9 @@ namespace XQPlugins
 
                 if (this._RateCount % 2 != 0)
                 {
-                    int id = UnityEngine.Random.Range(0, 3);
+                    int roll = UnityEngine.Random.Range(0, 3);
 
-                    if (id % 3 == 0)
+                    if (roll % 3 == 0)
                     {
                         isOpenRate = true;
                     }

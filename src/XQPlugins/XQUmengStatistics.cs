@@ -178,8 +178,7 @@ namespace XQPlugins
         /// </summary>
         private string LevelToString(int level)
         {
-            String nlevel = string.Empty + (level + 1);
-            return nlevel;
+            return string.Empty + (level + 1);
         }
 
 	}
