@@ -87,20 +87,20 @@ public class CarEngineController : MonoBehaviour
     /// </summary>
     void UpdateRotation()
     {
-        Quaternion tempQua = Quaternion.identity;
+        Quaternion targetRotation = Quaternion.identity;
         // At a slot offset of 1 or more the yaw target drops to 0, so the car straightens instead
         // of turning further.
         if (Mathf.Abs(carController.currentSlotPositionFloat) >= 1)
         {
-            tempQua.eulerAngles = new Vector3(carBody.localRotation.eulerAngles.x, 0, 0);
+            targetRotation.eulerAngles = new Vector3(carBody.localRotation.eulerAngles.x, 0, 0);
         }
         else
         {
-            tempQua.eulerAngles = new Vector3(carBody.localRotation.eulerAngles.x, bodyRotationY * steerInput, carBody.localRotation.eulerAngles.z);
+            targetRotation.eulerAngles = new Vector3(carBody.localRotation.eulerAngles.x, bodyRotationY * steerInput, carBody.localRotation.eulerAngles.z);
         }
         // Lerp factor deltaTime*10 eases toward the target; at 60 fps each frame covers about a
         // sixth of the remaining angle.
-        transform.localRotation = Quaternion.Lerp(transform.localRotation, tempQua, Time.deltaTime * 10);
+        transform.localRotation = Quaternion.Lerp(transform.localRotation, targetRotation, Time.deltaTime * 10);
     }
 
     /// <summary>
@@ -108,21 +108,21 @@ public class CarEngineController : MonoBehaviour
     /// </summary>
     void UpdateCarBodyRotationZ()
     {
-        Quaternion tempQua = Quaternion.identity;
+        Quaternion targetRotation = Quaternion.identity;
         // Body roll follows the same slot rule as the yaw: roll only while the offset is under 1,
         // otherwise level out.
         if (Mathf.Abs(carController.currentSlotPositionFloat) < 1)
         {
-            tempQua.eulerAngles = new Vector3(
+            targetRotation.eulerAngles = new Vector3(
                  carBody.localRotation.eulerAngles.x,
                  carBody.localRotation.eulerAngles.y,
                  steerInput * bodyRotationZ);
         }
         else
         {
-            tempQua.eulerAngles = new Vector3(carBody.localRotation.eulerAngles.x, carBody.localRotation.eulerAngles.y, 0);
+            targetRotation.eulerAngles = new Vector3(carBody.localRotation.eulerAngles.x, carBody.localRotation.eulerAngles.y, 0);
         }
-        carBody.localRotation = Quaternion.Lerp(carBody.localRotation, tempQua, Time.deltaTime * 10);
+        carBody.localRotation = Quaternion.Lerp(carBody.localRotation, targetRotation, Time.deltaTime * 10);
     }
 
     /// <summary>
@@ -130,32 +130,32 @@ public class CarEngineController : MonoBehaviour
     /// </summary>
     void UpdateCarBodyRotationX()
     {
-        Quaternion tempQua = Quaternion.identity;
+        Quaternion targetRotation = Quaternion.identity;
         // Speeding up wins over slowing down when both flags are set; a negative X pitches one
         // way, a positive X the other.
         if (isSpeedUping)
         {
-            tempQua.eulerAngles = new Vector3(
+            targetRotation.eulerAngles = new Vector3(
                  -bodyRotationX * rangeRotateX,
                  carBody.localRotation.eulerAngles.y,
                  carBody.localRotation.eulerAngles.z);
         }
         else if (isSPeedDowning)
         {
-            tempQua.eulerAngles = new Vector3(
+            targetRotation.eulerAngles = new Vector3(
                  bodyRotationX * rangeRotateX,
                  carBody.localRotation.eulerAngles.y,
                  carBody.localRotation.eulerAngles.z);
         }
         else
         {
-            tempQua.eulerAngles = new Vector3(
+            targetRotation.eulerAngles = new Vector3(
                  0,
                  carBody.localRotation.eulerAngles.y,
                  carBody.localRotation.eulerAngles.z);
         }
         // A slower factor (3) than roll and yaw, so the pitch settles more gently.
-        carBody.localRotation = Quaternion.Lerp(carBody.localRotation, tempQua, Time.deltaTime * 3);
+        carBody.localRotation = Quaternion.Lerp(carBody.localRotation, targetRotation, Time.deltaTime * 3);
     }
 
     void UpdateTireSteerAngle()

@@ -65,11 +65,11 @@ public class GuideboardUIManager : MonoBehaviour
         
     }
 
-    private void Show(Sprite i_sprite)
+    private void Show(Sprite sprite)
     {
         this.gameObject.SetActive(true);
         this.transform.localScale = new Vector3(1f,1f,1f);
-        guideboardImage.sprite = i_sprite;
+        guideboardImage.sprite = sprite;
     }
 
     /// <summary>
@@ -81,8 +81,8 @@ public class GuideboardUIManager : MonoBehaviour
         action();
     }
 
-    private void SetActivityFunc(GameObject gameObject, bool state) {
-        gameObject.SetActive(state);
+    private void SetActivityFunc(GameObject target, bool state) {
+        target.SetActive(state);
     }
 
 }

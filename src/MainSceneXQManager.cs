@@ -9,10 +9,10 @@ public class MainSceneXQManager : MonoBehaviour
     public GameObject GameObjectCanvas;
     public GameObject APPObjectCanvas;
 
-    AudioSource sources;
+    AudioSource cameraAudioSource;
     void Awake()
     {
-        sources = Camera.main.GetComponent<AudioSource>();
+        cameraAudioSource = Camera.main.GetComponent<AudioSource>();
         // Hide both canvases first so only the game canvas is active after Awake.
         Hide();
         GameObjectCanvas.SetActive(true);
