@@ -151,7 +151,7 @@ namespace XQPlugins
         }
 
         /// <summary>
-        /// успешный уровень
+        /// 完成关卡
         /// </summary>
         /// <param name="level">关卡</param>
         public void GameAnalytics_FinishLevel(int level)
