@@ -76,8 +76,8 @@ public class CarPlayerAIController : MonoBehaviour
         float steer = 0;
         if (aiDriving)
         {
-            Vector3 relativeVector = m_target.position;
-            Vector3 relativePosition = transform.InverseTransformPoint(relativeVector);
+            Vector3 targetPosition = m_target.position;
+            Vector3 relativePosition = transform.InverseTransformPoint(targetPosition);
             // Signed angle of the target in the car's local frame: 0 is straight ahead, positive
             // is to the right.
             float angleToTarget = Mathf.Atan2(relativePosition.x, relativePosition.z) * Mathf.Rad2Deg;
@@ -131,18 +131,18 @@ public class CarPlayerAIController : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        AICarWayPoint w = other.gameObject.GetComponent<AICarWayPoint>();
+        AICarWayPoint waypoint = other.gameObject.GetComponent<AICarWayPoint>();
         // Passing a waypoint on the current road moves the target to the next point. Entering a
         // road trigger switches to that road's first point.
-        if (w && m_CurrentAICarRoad != null && System.Array.Exists(m_CurrentAICarRoad.aicarWaypoints, x => x == w))
+        if (waypoint && m_CurrentAICarRoad != null && System.Array.Exists(m_CurrentAICarRoad.aicarWaypoints, x => x == waypoint))
         {
-            SetTarget(w.getCurrentRoadNextPoint());
+            SetTarget(waypoint.getCurrentRoadNextPoint());
         }
 
-        AICarRoad r = other.gameObject.GetComponent<AICarRoad>();
-        if (r)
+        AICarRoad road = other.gameObject.GetComponent<AICarRoad>();
+        if (road)
         {
-            SetTarget(r);
+            SetTarget(road);
         }
 
     }

@@ -20,16 +20,16 @@ public class ChoiseCarCameraController : MonoBehaviour
 
     public void SetCameraState(MainSceneUIState state)
     {
-        float timer = 1f;
+        float duration = 1f;
         // Carport moves the camera to local x 0; every other state moves it to
         // OnChoiseCarPosition's x. Both take one second, and y and z stay put.
         switch (state)
         {
             case MainSceneUIState.Carport:
-                cameraTran.DOLocalMoveX(0,timer);
+                cameraTran.DOLocalMoveX(0,duration);
                 break;
             default:
-                cameraTran.DOLocalMoveX(OnChoiseCarPosition.localPosition.x,timer);
+                cameraTran.DOLocalMoveX(OnChoiseCarPosition.localPosition.x,duration);
                 break;
         }
     }
